@@ -5,7 +5,7 @@ using System.Configuration;
 namespace PELDARIX
 {
     /// <summary>
-    /// Reads the HidePIN flag once from the config file that sits beside this assembly, not the
+    /// Reads the HidePIN flag and the ServiceUrl address once from the config file that sits beside this assembly, not the
     /// host application's config.
     /// </summary>
     internal static class DirectorySignerConfig
@@ -27,11 +27,7 @@ namespace PELDARIX
 
                 try
                 {
-                    // OpenExeConfiguration with the assembly path finds the assembly's own .config
-                    // file, which matters when a COM host loads this DLL.
-                    Configuration cfg = System.Configuration.ConfigurationManager.OpenExeConfiguration(Assembly.GetExecutingAssembly().Location);
-                    AppSettingsSection cfgAppSettings = (AppSettingsSection)cfg.GetSection("appSettings");
-                    KeyValueConfigurationElement cfgHidePIN = cfgAppSettings.Settings["HidePIN"];
+                    KeyValueConfigurationElement cfgHidePIN = Setting("HidePIN");
                     if (cfgHidePIN != null)
                     {
                         bool v = false;
@@ -45,6 +41,42 @@ namespace PELDARIX
                 }
                 return (bool)m_hidePIN;
             }
+        }
+
+        private static string m_serviceUrl = null;
+
+        /// <summary>
+        /// The TelroNor service address; empty when the key is missing, and then the proxy keeps its own.
+        /// </summary>
+        internal static string ServiceUrl
+        {
+            get
+            {
+                if (m_serviceUrl != null)
+                    return m_serviceUrl;
+
+                m_serviceUrl = string.Empty;
+                try
+                {
+                    KeyValueConfigurationElement cfgServiceUrl = Setting("ServiceUrl");
+                    if (cfgServiceUrl != null)
+                        m_serviceUrl = cfgServiceUrl.Value;
+                }
+                catch (Exception)
+                {
+                    // Exception during config access
+                }
+                return m_serviceUrl;
+            }
+        }
+
+        private static KeyValueConfigurationElement Setting(string key)
+        {
+            // OpenExeConfiguration with the assembly path finds the assembly's own .config
+            // file, which matters when a COM host loads this DLL.
+            Configuration cfg = System.Configuration.ConfigurationManager.OpenExeConfiguration(Assembly.GetExecutingAssembly().Location);
+            AppSettingsSection cfgAppSettings = (AppSettingsSection)cfg.GetSection("appSettings");
+            return cfgAppSettings.Settings[key];
         }
     }
 }

@@ -2,8 +2,47 @@ using System;
 
 namespace PELDARIX
 {
+    /// <summary>
+    /// Error codes, in the order MsgFromError lists them; Factory throws some of them by number.
+    /// </summary>
+    static class DirectorySignerError
+    {
+        public const int MISSING_PIN = 1;
+        public const int LOGIN_PASSWORD = 2;
+        public const int FILE_NOT_EXISTS = 3;
+        public const int USER_CERT_NOT_FOUND = 4;
+        public const int DIRECTORY_NOT_EXISTS = 5;
+        public const int NO_FILES_IN_DIRECTORY = 6;
+        public const int NO_PRIVATEKEY_FOR_CERT = 7;
+        public const int NOT_LOGGED_IN = 8;
+        public const int NO_ACCESS = 9;
+        public const int NO_SIGNATURE = 10;
+        public const int SIGN_LEN = 11;
+        public const int ALREADY_SIGNED = 12;
+        public const int OFFLINE_UNSUPPORTED = 13;
+        public const int QUEUE_CLOSED = 14;
+        public const int NO_DATA = 15;
+    }
+
     class DirectorySignerException : Exception
     {
+        /// <summary>
+        /// The causes Signer and ParallelSigner throw, named by situation; each is one of the codes above.
+        /// </summary>
+        public static class Cause
+        {
+            public const int FileNotFound = DirectorySignerError.FILE_NOT_EXISTS;
+            public const int NoPinSet = DirectorySignerError.MISSING_PIN;
+            public const int InvalidLogPass = DirectorySignerError.LOGIN_PASSWORD;
+            public const int NotAuthenticated = DirectorySignerError.NOT_LOGGED_IN;
+            public const int AuthenticationFailed = DirectorySignerError.NO_ACCESS;
+            public const int NotOnline = DirectorySignerError.OFFLINE_UNSUPPORTED;
+            public const int DirNotFound = DirectorySignerError.DIRECTORY_NOT_EXISTS;
+            public const int DirNoFiles = DirectorySignerError.NO_FILES_IN_DIRECTORY;
+            public const int QueueClosed = DirectorySignerError.QUEUE_CLOSED;
+            public const int NoFileData = DirectorySignerError.NO_DATA;
+        }
+
         /// <summary>
         /// Message and HResult come from the same code, so COM callers see both the text and a
         /// distinguishable error number.

@@ -129,14 +129,14 @@ namespace PELDARIX
                 sap.SignDate = DateTime.Now;
                 sap.SetCrypto(null, certificates, null, null);
 
-                iTextSharp.text.pdf.PdfSignature dic = new iTextSharp.text.pdf.PdfSignature(iTextSharp.text.pdf.PdfName.ADOBE_PPKLITE, iTextSharp.text.pdf.PdfName.ADBE_PKCS7_DETACHED);
+                iTextSharp.text.pdf.PdfSignature dic = new iTextSharp.text.pdf.PdfSignature(iTextSharp.text.pdf.PdfName.AdobePpklite, iTextSharp.text.pdf.PdfName.AdbePkcs7Detached);
                 dic.Date = new iTextSharp.text.pdf.PdfDate(sap.SignDate);
-                dic.Name = iTextSharp.text.pdf.PdfPKCS7.GetSubjectFields(certificates[0]).GetField("CN");
+                dic.Name = iTextSharp.text.pdf.PdfPkcs7.GetSubjectFields(certificates[0]).GetField("CN");
                 sap.CryptoDictionary = dic;
 
                 int contentEstimated = 8000;
-                Hashtable exc = new Hashtable();
-                exc.Add(iTextSharp.text.pdf.PdfName.CONTENTS, contentEstimated * 2 + 2);
+                System.util.NullValueDictionary<PdfName, int> exc = new System.util.NullValueDictionary<PdfName, int>();
+                exc.Add(iTextSharp.text.pdf.PdfName.Contents, contentEstimated * 2 + 2);
                 sap.PreClose(exc);
 
                 Stream s = sap.RangeStream;
@@ -224,7 +224,7 @@ namespace PELDARIX
                 // save signature
                 PdfString outp = new PdfString(paddedSignature).SetHexWriting(true);
                 PdfDictionary dic2 = new PdfDictionary();
-                dic2.Put(iTextSharp.text.pdf.PdfName.CONTENTS, outp);
+                dic2.Put(iTextSharp.text.pdf.PdfName.Contents, outp);
                 sap.Close(dic2);
             }
             finally
@@ -427,14 +427,14 @@ namespace PELDARIX
                 sap.SignDate = DateTime.Now;
                 sap.SetCrypto(null, certificates, null, null);
 
-                iTextSharp.text.pdf.PdfSignature dic = new iTextSharp.text.pdf.PdfSignature(iTextSharp.text.pdf.PdfName.ADOBE_PPKLITE, iTextSharp.text.pdf.PdfName.ADBE_PKCS7_DETACHED);
+                iTextSharp.text.pdf.PdfSignature dic = new iTextSharp.text.pdf.PdfSignature(iTextSharp.text.pdf.PdfName.AdobePpklite, iTextSharp.text.pdf.PdfName.AdbePkcs7Detached);
                 dic.Date = new iTextSharp.text.pdf.PdfDate(sap.SignDate);
-                dic.Name = iTextSharp.text.pdf.PdfPKCS7.GetSubjectFields(certificates[0]).GetField("CN");
+                dic.Name = iTextSharp.text.pdf.PdfPkcs7.GetSubjectFields(certificates[0]).GetField("CN");
                 sap.CryptoDictionary = dic;
 
                 int contentEstimated = 8000;
-                Hashtable exc = new Hashtable();
-                exc.Add(iTextSharp.text.pdf.PdfName.CONTENTS, contentEstimated * 2 + 2);
+                System.util.NullValueDictionary<PdfName, int> exc = new System.util.NullValueDictionary<PdfName, int>();
+                exc.Add(iTextSharp.text.pdf.PdfName.Contents, contentEstimated * 2 + 2);
                 sap.PreClose(exc);
 
                 Stream s = sap.RangeStream;
@@ -490,7 +490,7 @@ namespace PELDARIX
                 // save signature
                 PdfString outp = new PdfString(paddedSignature).SetHexWriting(true);
                 PdfDictionary dic2 = new PdfDictionary();
-                dic2.Put(iTextSharp.text.pdf.PdfName.CONTENTS, outp);
+                dic2.Put(iTextSharp.text.pdf.PdfName.Contents, outp);
                 sap.Close(dic2);
             }
             finally
@@ -605,13 +605,13 @@ namespace PELDARIX
                     v2.Add(new DerObjectIdentifier(niceName));
 
                     Asn1Sequence seq = (Asn1Sequence)aIS.ReadObject();
-                    v2.Add(new DerSet(seq));
+                    v2.Add(new DerSet((Asn1Encodable)seq));
                     vec.Add(new DerSequence(v2));
 
                     Org.BouncyCastle.Asn1.Cms.AttributeTable previousUnsigned = new Org.BouncyCastle.Asn1.Cms.AttributeTable(vec);
                     SignerInformation ns = SignerInformation.ReplaceUnsignedAttributes(signer, previousUnsigned);
 
-                    ArrayList signerList = new ArrayList();
+                    List<SignerInformation> signerList = new List<SignerInformation>();
                     signerList.Add(ns);
                     signedData = CmsSignedData.ReplaceSigners(signedData, new SignerInformationStore(signerList));
                     return signedData.GetEncoded();

@@ -51,7 +51,7 @@ namespace PELDARIX
                 // Limits: login 1..50 characters, password 0..30 characters; an empty password is
                 // accepted.
                 if (login == null || password == null || login == "" || login.Length > 50 || password.Length > 30) throw new DirectorySignerException(DirectorySignerException.Cause.InvalidLogPass);
-                using (PELDARIX.PELDARIX.GM24IntegrationService client = new PELDARIX.PELDARIX.GM24IntegrationService())
+                using (global::PELDARIX.PELDARIX.GM24IntegrationService client = new global::PELDARIX.PELDARIX.GM24IntegrationService())
                 {
                     Trace.Info("client created");
                     // Timeout is in milliseconds, so the login call gives up after 5 seconds and

@@ -431,7 +431,7 @@ namespace PELDARIX
                 gm24password = null;
                 offline = false;
                 if (login == null || password == null || login == "" || login.Length > 50 || password.Length > 30) throw new DirectorySignerException(DirectorySignerException.Cause.InvalidLogPass);
-                using (PELDARIX.PELDARIX.GM24IntegrationService client = new PELDARIX.PELDARIX.GM24IntegrationService())
+                using (global::PELDARIX.PELDARIX.GM24IntegrationService client = new global::PELDARIX.PELDARIX.GM24IntegrationService())
                 {
                     Trace.Info("client created");
                     client.Timeout = 5000;
