@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Text;
 using MelroRel.Tools;
 using MelroRel.Models;
-using Config = Connection.Config;
 using System.Runtime.Serialization.Json;
 using System.Data.SqlClient;
 using System.Data;
 using MetroFramework.Forms;
 using System.IO;
-using MelroRel.SendInvoice;
-using MelroRel.Service;
 
 namespace MelroRel
 {

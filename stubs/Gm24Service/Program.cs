@@ -1,7 +1,8 @@
 // Stand-in for the TelroNor delivery service (GM24IntegrationService), which can't be reached from here.
 // A small SOAP 1.1 server over HTTP on 127.0.0.1 (port: App.config "Port" or the first argument) that does the
 // service's work for both of its clients: the signer library (namespace http://telronor.example/GM24IntegrationService:
-// DirectorySignerLogin, DirectorySignerGetTimeStamp) and the program (http://telronor.pl/GM24IntegrationService).
+// DirectorySignerLogin, DirectorySignerGetTimeStamp) and the program (http://telronor.pl/GM24IntegrationService:
+// GenerateAndSend, GetSentDocumentsStatus; Documents.cs).
 // Logins are checked against users.txt beside it; timestamps are real RFC 3161 tokens from a TSA key it makes.
 using System;
 using System.Collections.Generic;
@@ -21,7 +22,8 @@ namespace Gm24Service
             int port = Convert.ToInt32(args.Length > 0 ? args[0] : ConfigurationManager.AppSettings["Port"] ?? "8090");
             string baseDir = AppDomain.CurrentDomain.BaseDirectory;
             Users users = Users.Load(Path.Combine(baseDir, "users.txt"));
-            Service service = new Service(users, new TimeStampAuthority());
+            string dataDir = Path.Combine(baseDir, ConfigurationManager.AppSettings["DataDir"] ?? "documents");
+            Service service = new Service(users, new TimeStampAuthority(), new Documents(dataDir, users));
 
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -76,11 +78,13 @@ namespace Gm24Service
 
         private readonly Users users;
         private readonly TimeStampAuthority tsa;
+        private readonly Documents documents;
 
-        public Service(Users users, TimeStampAuthority tsa)
+        public Service(Users users, TimeStampAuthority tsa, Documents documents)
         {
             this.users = users;
             this.tsa = tsa;
+            this.documents = documents;
         }
 
         public void Handle(HttpListenerContext context)
@@ -124,6 +128,7 @@ namespace Gm24Service
                 byte[] token = tsa.Stamp(Convert.FromBase64String(Arg(call, "data") ?? string.Empty), users);
                 return Reply(call, "ts", Convert.ToBase64String(token));
             }
+            if (call.NamespaceURI == Documents.ProgramNs) return documents.Dispatch(call);
             throw new SoapFault("Nieznana operacja: " + call.LocalName);
         }
 

@@ -59,4 +59,14 @@ namespace MelroRel.TelroNorService
             this.TimeStampPwd = TimeStampPwd;
         }
     }
+
+    /// <summary>
+    /// The service's identifier of a document, as its operations on documents name it.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name = "DocumentID", Namespace = "http://telronor.pl/GM24IntegrationService")]
+    public partial class DocumentID
+    {
+    }
 }
