@@ -92,7 +92,7 @@ insert into cdn.atrybuty (atr_atkid, atr_obityp, atr_obinumer, atr_wartosc) valu
   (9, 32, 1, 'ksiegowosc@alfa.example'), (10, 32, 1, 'prezes@alfa.example'),
   (4, 32, 2, 'POCZTA'), (5, 32, 2, 'Docelowy'), (7, 32, 2, 'skan@beta.example'),
   (1, 32, 3, cdn.clarion(date '2026-01-01')::text), (2, 32, 3, cdn.clarion(date '2099-12-31')::text), (3, 32, 3, 'gamma'),
-  (4, 32, 3, 'EMAIL'), (9, 32, 3, 'buchhaltung@gamma.example');
+  (4, 32, 3, 'EMAIL'), (9, 32, 3, 'buchhaltung@gamma.example'), (15, 32, 3, 'Faktura EN');
 
 insert into cdn.zamnag values (501, 960, 1280, 'ZS-15/26', cdn.clarion(date '2026-11-20'));
 insert into cdn.zamelem values (501, 960, 1, 1, 16, 'Usługa wdrożeniowa', 'USL-WDR', 10, 1, 1, 'godz', 23, 'PLN', 150, 1500);

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using XL2TelroNor.Tests;
 using Xunit;
 
 namespace PELDARIX.Tests

@@ -1,5 +1,6 @@
 using System.IO;
 using iTextSharp.text.pdf;
+using XL2TelroNor.Tests;
 using Xunit;
 
 namespace PELDARIX.Tests

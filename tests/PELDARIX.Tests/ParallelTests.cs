@@ -1,5 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
+using XL2TelroNor.Tests;
 using Xunit;
 
 namespace PELDARIX.Tests
@@ -24,7 +25,7 @@ namespace PELDARIX.Tests
             string b = TestFiles.MakePdf(dir, "b.pdf", "B");
             byte[] c = File.ReadAllBytes(TestFiles.MakePdf(dir, "c.pdf", "C"));
             Assert.Equal(1, signer.iAuthenticate(TestEnvironment.Login, TestEnvironment.Password));
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.Equal(0, signer.iAskForPin());
 
             Assert.Equal(0, signer.iSignDocumentAddToQueue(a, true, 11));
@@ -44,7 +45,7 @@ namespace PELDARIX.Tests
             Assert.NotNull(SignTests.Token(File.ReadAllBytes(a)));
             Assert.Equal(1, SignTests.Signatures(b));
 
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.Equal(0, signer.iAskForPin());
             Assert.Equal(0, signer.iSignDocumentBytesAddToQueue(c, true, 21));
             Assert.Equal(0, signer.iSignDocumentCloseQueue());
@@ -60,7 +61,7 @@ namespace PELDARIX.Tests
         {
             DirectoryParallelSigner signer = new DirectoryParallelSigner();
             Assert.Equal(1, signer.iAuthenticate(TestEnvironment.Login, TestEnvironment.Password));
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.Equal(0, signer.iAskForPin());
 
             Assert.Equal(0, signer.iSignDocumentBytesAddToQueue(new byte[] { 1, 2, 3 }, false, 31));
@@ -93,13 +94,13 @@ namespace PELDARIX.Tests
             DirectoryParallelSigner signer = new DirectoryParallelSigner();
             string a = TestFiles.MakePdf(dir, "a.pdf", "A");
             Assert.Equal(1, signer.iAuthenticate(TestEnvironment.Login, TestEnvironment.Password));
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.Equal(0, signer.iAskForPin());
 
             Assert.Equal(0, signer.iSignAbort());
             Assert.Equal(unchecked((int)0xA0000001), signer.iSignDocumentAddToQueue(a, false, 1));
 
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.Equal(0, signer.iAskForPin());
             Assert.Equal(0, signer.iClear());
             Assert.Equal(unchecked((int)0xA0000008), signer.iSignDocumentAddToQueue(a, false, 1));
@@ -110,7 +111,7 @@ namespace PELDARIX.Tests
         {
             string a = TestFiles.MakePdf(dir, "a.pdf", "A");
             Assert.Equal(1, DirectoryStaticParallelSigner.iAuthenticate(TestEnvironment.Login, TestEnvironment.Password));
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.Equal(0, DirectoryStaticParallelSigner.iAskForPin());
 
             Assert.Equal(0, DirectoryStaticParallelSigner.iSignDocumentAddToQueue(a, true, 41));

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using XL2TelroNor.Tests;
 using Xunit;
 
 namespace PELDARIX.Tests
@@ -32,7 +33,7 @@ namespace PELDARIX.Tests
         {
             string file = TestFiles.MakePdf(TestFiles.Directory(), "a.pdf", "A");
 
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.Equal(0, signer.iAskForPin());
             Assert.Equal(1, signer.PinExists());
             Assert.Equal(0, signer.iSignDocument(file, false));

@@ -7,6 +7,7 @@ using Org.BouncyCastle.Asn1.Pkcs;
 using Org.BouncyCastle.Cms;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Tsp;
+using XL2TelroNor.Tests;
 using Xunit;
 
 namespace PELDARIX.Tests
@@ -98,7 +99,7 @@ namespace PELDARIX.Tests
         {
             string file = TestFiles.MakePdf(dir, "a.pdf", "A");
             string shown = null;
-            Dialogs.ChooseCertificate(inspect: f => shown = f.Controls["txtItem"].Text);
+            TestEnvironment.ChooseCertificate(inspect: f => shown = f.Controls["txtItem"].Text);
 
             Assert.True(signer.SignFile2(file, true));
             Assert.Equal(file, shown);
@@ -120,14 +121,14 @@ namespace PELDARIX.Tests
             string c = TestFiles.MakePdf(dir, "c.pdf", "C");
             string d = TestFiles.MakePdf(dir, "d.pdf", "D");
 
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.True(signer.SignFile(a));
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.True(signer.SignFileTS(b, TestEnvironment.Login, TestEnvironment.Password));
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.Equal(0, signer.AskForPinAndTimeAuthority(TestEnvironment.Login, TestEnvironment.Password));
             Assert.Equal(0, signer.SignDocument(c));
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.Equal(0, signer.AskForPin());
             Assert.Equal(0, signer.SignDocument(d));
 
@@ -144,7 +145,7 @@ namespace PELDARIX.Tests
             string b = TestFiles.MakePdf(dir, "b.pdf", "B");
             File.WriteAllText(Path.Combine(dir, "note.txt"), "not a pdf");
             string shown = null;
-            Dialogs.ChooseCertificate(inspect: f => shown = f.Controls["txtItem"].Text);
+            TestEnvironment.ChooseCertificate(inspect: f => shown = f.Controls["txtItem"].Text);
 
             Assert.True(signer.SignDirectory2(dir, true));
             Assert.Equal(dir, shown);
@@ -152,9 +153,9 @@ namespace PELDARIX.Tests
             Assert.NotNull(Token(File.ReadAllBytes(b)));
             Assert.Equal("not a pdf", File.ReadAllText(Path.Combine(dir, "note.txt")));
 
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.True(signer.SignDirectory(dir));
-            Dialogs.ChooseCertificate();
+            TestEnvironment.ChooseCertificate();
             Assert.True(signer.SignDirectoryTS(dir, TestEnvironment.Login, TestEnvironment.Password));
             Assert.Equal(3, Signatures(a));
         }
