@@ -10,7 +10,7 @@ namespace MelroRel
     {
         public static void LogMessage(string message)
         {
-            if (!string.IsNullOrEmpty(Ustawienia.logPath)) Directory.CreateDirectory(Ustawienia.logPath);
+            if (!string.IsNullOrEmpty(Ustawienia.logPath)) Directory.CreateDirectory(Ustawienia.logPath.TrimEnd('\\', '/'));
             Ustawienia.Logger(message);
             Ustawienia.dodajLogDoBazy(Environment.UserName, message);
         }

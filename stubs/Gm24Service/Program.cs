@@ -93,8 +93,12 @@ namespace Gm24Service
             int status = 200;
             try
             {
+                // the whole body is read before the answer, so that the connection is left clean for the next request
+                MemoryStream body = new MemoryStream();
+                context.Request.InputStream.CopyTo(body);
+                body.Position = 0;
                 XmlDocument request = new XmlDocument();
-                request.Load(context.Request.InputStream);
+                request.Load(body);
                 XmlElement call = FirstElement(request.GetElementsByTagName("Body", SoapNs)[0]);
                 if (call == null) throw new SoapFault("Brak operacji w żądaniu");
                 response = Envelope(Dispatch(call));
@@ -108,6 +112,7 @@ namespace Gm24Service
             }
             byte[] bytes = Encoding.UTF8.GetBytes(response);
             context.Response.StatusCode = status;
+            context.Response.KeepAlive = false;
             context.Response.ContentType = "text/xml; charset=utf-8";
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);

@@ -38,6 +38,7 @@ namespace MelroRel.Tests
                 File.Copy(Sample, dir + "Setup.xml");
                 AppDir = dir;
             }
+            Dialogs.Reset();
             GlownaForma.automatALL = false;
             GlownaForma.ai = null;
             LoadSettings(AppDir + "Setup.xml");
@@ -112,9 +113,15 @@ namespace MelroRel.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
+        /// <summary>
+        /// Clicks a button, on its tab as the user would.
+        /// </summary>
         public static void Click(Control form, string button)
         {
-            Find<Button>(form, button).PerformClick();
+            Button b = Find<Button>(form, button);
+            TabPage tab = b.Parent as TabPage;
+            if (tab != null) ((TabControl)tab.Parent).SelectedTab = tab;
+            b.PerformClick();
         }
 
         /// <summary>

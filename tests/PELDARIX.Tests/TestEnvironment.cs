@@ -24,6 +24,7 @@ namespace PELDARIX.Tests
 
         public static void EnsureReady()
         {
+            Dialogs.Reset();
             if (serial != null) return;
             serial = TestSupport.ImportCertificate();
             TestSupport.StartService(false);

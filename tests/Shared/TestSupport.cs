@@ -138,6 +138,8 @@ namespace XL2TelroNor.Tests
     /// </summary>
     internal static class Dialogs
     {
+        private static readonly System.Collections.Generic.List<Timer> waiting = new System.Collections.Generic.List<Timer>();
+
         public static void OnNext(Func<Form, bool> match, Action<Form> answer)
         {
             Timer timer = new Timer { Interval = 100 };
@@ -147,14 +149,29 @@ namespace XL2TelroNor.Tests
                 {
                     if (f.Visible && match(f))
                     {
-                        timer.Stop();
-                        timer.Dispose();
+                        Stop(timer);
                         answer(f);
                         return;
                     }
                 }
             };
+            waiting.Add(timer);
             timer.Start();
+        }
+
+        private static void Stop(Timer timer)
+        {
+            timer.Stop();
+            timer.Dispose();
+            waiting.Remove(timer);
+        }
+
+        /// <summary>
+        /// Drops the answers a test left waiting for a window that never came, so that they answer no later test's.
+        /// </summary>
+        public static void Reset()
+        {
+            foreach (Timer timer in waiting.ToArray()) Stop(timer);
         }
 
         public static void Press(Func<Form, bool> match, string button)
