@@ -59,9 +59,14 @@ namespace MelroRel
         private void Odswiez()
         {
             gridNoty.DataSource = GlownaForma.Dane(SqlNotyXL, new SqlParameter("@od", Ustawienia.DateTimeToClaTms(dtOd.Value.Date)), new SqlParameter("@do", Ustawienia.DateTimeToClaTms(dtDo.Value.Date)));
-            gridDoWyslania.DataSource = GlownaForma.Dane(SqlKolejka, new SqlParameter("@wyslane", 0));
-            gridWyslane.DataSource = GlownaForma.Dane(SqlKolejka, new SqlParameter("@wyslane", 1));
+            gridDoWyslania.DataSource = Kolejka(false);
+            gridWyslane.DataSource = Kolejka(true);
             lblInfo.Text = string.Format("Not i upomnień w XL: {0}, do wysłania: {1}, wysłanych: {2}", gridNoty.Rows.Count, gridDoWyslania.Rows.Count, gridWyslane.Rows.Count);
+        }
+
+        private static DataTable Kolejka(bool wyslane)
+        {
+            return GlownaForma.Dane(SqlKolejka, new SqlParameter("@wyslane", wyslane ? 1 : 0));
         }
 
         private void btnPokaz_Click(object sender, EventArgs e)
