@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
+using System.Net;
 using System.ServiceModel;
 using System.Windows.Forms;
 using System.Xml;
@@ -91,6 +92,8 @@ namespace MelroRel
             binding.MaxReceivedMessageSize = int.MaxValue;
             binding.ReaderQuotas = XmlDictionaryReaderQuotas.Max;
             binding.SendTimeout = TimeSpan.FromMinutes(5);
+            // the envelope goes with its headers, without waiting for "100 Continue"
+            ServicePointManager.FindServicePoint(new Uri(Ustawienia.adresAPI)).Expect100Continue = false;
             return new GM24IntegrationServiceClient(binding, new EndpointAddress(Ustawienia.adresAPI));
         }
 
