@@ -17,14 +17,6 @@ namespace MelroRel.Tests
             XL.EnsureReady();
         }
 
-        private static string Press(Control form, string button, string answer = "OK")
-        {
-            string message = null;
-            Dialogs.Message(m => message = m, answer);
-            XL.Click(form, button);
-            return message;
-        }
-
         private static DataGridViewRow Row(DataGridView grid, int column, string value)
         {
             return grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Convert.ToString(r.Cells[column].Value) == value);
@@ -40,7 +32,7 @@ namespace MelroRel.Tests
             Assert.Equal("Melro Sp. z o.o.", firma.Cells["Wartosc"].Value);
 
             firma.Cells["Wartosc"].Value = "Melro Nowa Sp. z o.o.";
-            Assert.Equal("Zapisano ustawienia.", Press(form, "btnZapisz"));
+            Assert.Equal("Zapisano ustawienia.", XL.Press(form, "btnZapisz"));
             try
             {
                 XL.LoadSettings(XL.AppDir + "Setup.xml");
@@ -79,16 +71,16 @@ namespace MelroRel.Tests
             XL.Find<ComboBox>(form, "cmbKorekta").SelectedItem = "3";
             XL.Click(form, "btnDodaj");
             Assert.Equal("Próba", XL.Scalar(query));
-            Assert.StartsWith("Problem z dodaniem", Press(form, "btnDodaj"));
+            Assert.StartsWith("Problem z dodaniem", XL.Press(form, "btnDodaj"));
 
             DataGridViewRow row = Row(grid, 2, "Próba");
             row.Cells[2].Value = "Próba zmieniona";
             grid.CurrentCell = row.Cells[2];
-            Assert.Equal("Zapisano zmiany.", Press(form, "btnZapisz"));
+            Assert.Equal("Zapisano zmiany.", XL.Press(form, "btnZapisz"));
             Assert.Equal("Próba zmieniona", XL.Scalar(query));
 
             grid.CurrentCell = Row(grid, 2, "Próba zmieniona").Cells[2];
-            Press(form, "btnUsun", "Yes");
+            XL.Press(form, "btnUsun", "Yes");
             Assert.Null(XL.Scalar(query));
             Assert.Null(Row(grid, 2, "Próba zmieniona"));
             form.Close();

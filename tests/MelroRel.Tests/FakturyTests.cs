@@ -37,17 +37,12 @@ namespace MelroRel.Tests
 
         private string Press(string button)
         {
-            string message = null;
-            Dialogs.Message(m => message = m);
-            XL.Click(form, button);
-            return message;
+            return XL.Press(form, button);
         }
 
         private MetroGrid Grid(string name)
         {
-            MetroGrid grid = XL.Find<MetroGrid>(form, name);
-            XL.Find<TabControl>(form, "tabControl").SelectedTab = (TabPage)grid.Parent;
-            return grid;
+            return XL.Grid(form, name);
         }
 
         /// <summary>

@@ -119,9 +119,35 @@ namespace MelroRel.Tests
         public static void Click(Control form, string button)
         {
             Button b = Find<Button>(form, button);
-            TabPage tab = b.Parent as TabPage;
-            if (tab != null) ((TabControl)tab.Parent).SelectedTab = tab;
+            ShowTab(b);
             b.PerformClick();
+        }
+
+        private static void ShowTab(Control control)
+        {
+            TabPage tab = control.Parent as TabPage;
+            if (tab != null) ((TabControl)tab.Parent).SelectedTab = tab;
+        }
+
+        /// <summary>
+        /// Clicks a button that shows a message box, answers it; its text.
+        /// </summary>
+        public static string Press(Control form, string button, string answer = "OK")
+        {
+            string message = null;
+            Dialogs.Message(m => message = m, answer);
+            Click(form, button);
+            return message;
+        }
+
+        /// <summary>
+        /// A grid of the form, its tab shown.
+        /// </summary>
+        public static MetroFramework.Controls.MetroGrid Grid(Control form, string name)
+        {
+            MetroFramework.Controls.MetroGrid grid = Find<MetroFramework.Controls.MetroGrid>(form, name);
+            ShowTab(grid);
+            return grid;
         }
 
         /// <summary>
