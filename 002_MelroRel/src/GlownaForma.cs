@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
-using System.Net;
 using System.ServiceModel;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using MelroRel.Models;
@@ -86,14 +86,12 @@ namespace MelroRel
         /// <summary>
         /// The TelroNor service's client, on the address the settings choose (test or production).
         /// </summary>
-        internal static GM24IntegrationServiceClient KlientTelroNor()
+        private static GM24IntegrationServiceClient KlientTelroNor()
         {
             BasicHttpBinding binding = new BasicHttpBinding(Ustawienia.adresAPI.StartsWith("https", StringComparison.OrdinalIgnoreCase) ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None);
             binding.MaxReceivedMessageSize = int.MaxValue;
             binding.ReaderQuotas = XmlDictionaryReaderQuotas.Max;
             binding.SendTimeout = TimeSpan.FromMinutes(5);
-            // the envelope goes with its headers, without waiting for "100 Continue"
-            ServicePointManager.FindServicePoint(new Uri(Ustawienia.adresAPI)).Expect100Continue = false;
             return new GM24IntegrationServiceClient(binding, new EndpointAddress(Ustawienia.adresAPI));
         }
 
@@ -138,23 +136,38 @@ namespace MelroRel
         }
 
         /// <summary>
-        /// Sends a document's envelope; the answer is the service's id of the document.
+        /// Calls the service outside the window's synchronization context: under Mono the WCF client may hand part of
+        /// a call to that context, which the window's thread, waiting for the call, would never run.
         /// </summary>
-        internal static string WyslijDoTelroNor(Faktura dokument, string xml)
+        private static T Wywolaj<T>(Func<GM24IntegrationServiceClient, T> operacja)
         {
+            SynchronizationContext kontekst = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             GM24IntegrationServiceClient klient = KlientTelroNor();
             try
             {
-                string odpowiedz = klient.GenerateAndSend(Ustawienia.login, Ustawienia.haslo, dokument.szablon, null, xml, false,
-                    dokument.metodaWysylki, null, dokument.czyDodawacXML == "1");
+                T wynik = operacja(klient);
                 klient.Close();
-                return odpowiedz;
+                return wynik;
             }
             catch
             {
                 klient.Abort();
                 throw;
             }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(kontekst);
+            }
+        }
+
+        /// <summary>
+        /// Sends a document's envelope; the answer is the service's id of the document.
+        /// </summary>
+        internal static string WyslijDoTelroNor(Faktura dokument, string xml)
+        {
+            return Wywolaj(klient => klient.GenerateAndSend(Ustawienia.login, Ustawienia.haslo, dokument.szablon, null, xml, false,
+                dokument.metodaWysylki, null, dokument.czyDodawacXML == "1"));
         }
 
         /// <summary>
@@ -162,18 +175,7 @@ namespace MelroRel
         /// </summary>
         internal static List<string[]> StatusyTelroNor()
         {
-            GM24IntegrationServiceClient klient = KlientTelroNor();
-            string xml;
-            try
-            {
-                xml = klient.GetSentDocumentsStatus(Ustawienia.login, Ustawienia.haslo, null, null, null, null, null, null, null, null, null);
-                klient.Close();
-            }
-            catch
-            {
-                klient.Abort();
-                throw;
-            }
+            string xml = Wywolaj(klient => klient.GetSentDocumentsStatus(Ustawienia.login, Ustawienia.haslo, null, null, null, null, null, null, null, null, null));
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(xml);
             List<string[]> statusy = new List<string[]>();

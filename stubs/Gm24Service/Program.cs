@@ -112,7 +112,6 @@ namespace Gm24Service
             }
             byte[] bytes = Encoding.UTF8.GetBytes(response);
             context.Response.StatusCode = status;
-            context.Response.KeepAlive = false;
             context.Response.ContentType = "text/xml; charset=utf-8";
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
