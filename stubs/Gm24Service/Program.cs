@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -28,6 +29,8 @@ namespace Gm24Service
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
+            // its id, so that only this process is stopped (setup.sh, the tests)
+            File.WriteAllText(Path.Combine(baseDir, "Gm24Service.pid"), Process.GetCurrentProcess().Id.ToString());
             Console.WriteLine("TelroNor service stand-in listening on http://127.0.0.1:{0}/", port);
             while (true)
             {

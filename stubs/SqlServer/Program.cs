@@ -8,6 +8,7 @@
 using System;
 using System.Configuration;
 using System.Data.SqlClient;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -30,6 +31,8 @@ namespace SqlServerStandIn
             string postgres = ConfigurationManager.AppSettings["PostgreSQL"];
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
+            // its id, so that only this process is stopped (setup.sh)
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServer.pid"), Process.GetCurrentProcess().Id.ToString());
             Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:{0}", port);
             while (true)
             {

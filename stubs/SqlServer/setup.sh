@@ -14,7 +14,11 @@ as_postgres() { if [ "$(id -u)" = 0 ]; then su postgres -c "$1"; else sudo -u po
 if ! pg_lsclusters -h | grep -q online; then
   if [ "$(id -u)" = 0 ]; then pg_ctlcluster "$(pg_lsclusters -h | awk 'NR==1{print $1}')" main start; else sudo pg_ctlcluster "$(pg_lsclusters -h | awk 'NR==1{print $1}')" main start; fi
 fi
-pkill -f "SqlServer.exe" || true
+# the stand-in this script started before, by the id it wrote beside it
+if [ -f "$bin/SqlServer.pid" ] && grep -qa SqlServer.exe "/proc/$(cat "$bin/SqlServer.pid")/cmdline" 2>/dev/null; then
+  kill "$(cat "$bin/SqlServer.pid")"
+  for i in $(seq 1 50); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null || break; sleep 0.1; done
+fi
 as_postgres "psql -q -c \"drop database if exists xl with (force)\""
 as_postgres "psql -q -tc \"select 1 from pg_roles where rolname = 'xl'\" | grep -q 1 || psql -q -c \"create role xl login password 'xl'\""
 as_postgres "psql -q -c \"create database xl owner xl\""

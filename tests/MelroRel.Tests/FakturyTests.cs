@@ -66,6 +66,7 @@ namespace MelroRel.Tests
         [Fact]
         public void QueuedInvoicesAreSignedSentAndReported()
         {
+            XL.AssertOnPage(form, "btnNadaj", "btnZmienSzablon", "btnZwroc", "btnWyslij", "btnStatusy", "btnDuplikat");
             List<string> dwids = Queue("FS-101/26", "FS-102/26");
             Assert.Equal(new[] { "FS-101/26", "FS-102/26" }, XL.Column(Grid("gridDoWyslania"), "Faktura"));
             Assert.Equal(new[] { "Faktura", "Faktura" }, XL.Column(Grid("gridDoWyslania"), "Szablon"));
@@ -144,6 +145,10 @@ namespace MelroRel.Tests
             Assert.Contains("FS-101/26: Dokument nie ma szablonu", message);
             Assert.Equal(new[] { "FS-101/26" }, XL.Column(Grid("gridDoWyslania"), "Faktura"));
             Assert.Equal("Błąd wysyłki: Dokument nie ma szablonu", XL.Scalar("SELECT aut_message FROM CDN.PS_GP_Raporty WHERE aut_dwid = @p0", dwids[0]));
+
+            XL.Tick(Grid("gridDoWyslania"), "Faktura", "FS-101/26");
+            XL.Click(form, "btnZwroc");
+            Assert.Empty(XL.Column(Grid("gridDoWyslania"), "Faktura"));
         }
 
         [Fact]

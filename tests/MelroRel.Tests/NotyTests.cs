@@ -58,6 +58,7 @@ namespace MelroRel.Tests
         [Fact]
         public void NoteAndReminderAreSignedAndSent()
         {
+            XL.AssertOnPage(form, "btnNadaj", "lblNumer", "cmbSzablony", "btnZmienSzablon", "btnZwroc", "btnWyslij", "btnStatusy");
             int before = XL.ReceivedCount();
             Dictionary<string, string> nuids = QueueAndSend();
 
@@ -101,6 +102,10 @@ namespace MelroRel.Tests
             Assert.Equal("Zmiana udana!", Press("btnZmienSzablon"));
 
             Assert.Equal(new[] { "Nota odsetkowa" }, XL.Column(Grid("gridDoWyslania"), "Szablon"));
+
+            XL.Tick(Grid("gridDoWyslania"), "Faktura", "UPO-3/26");
+            XL.Click(form, "btnZwroc");
+            Assert.Empty(XL.Column(Grid("gridDoWyslania"), "Faktura"));
         }
     }
 }

@@ -123,6 +123,21 @@ namespace MelroRel.Tests
             b.PerformClick();
         }
 
+        /// <summary>
+        /// Each control, on its tab as the user sees it, lies within the page and clear of the page's grid.
+        /// </summary>
+        public static void AssertOnPage(Control form, params string[] names)
+        {
+            foreach (string name in names)
+            {
+                Control control = Find<Control>(form, name);
+                ShowTab(control);
+                Control page = control.Parent, grid = page.Controls.OfType<DataGridView>().Single();
+                Assert.True(page.ClientRectangle.Contains(control.Bounds), name + " " + control.Bounds + " is off its page " + page.ClientRectangle);
+                Assert.False(control.Bounds.IntersectsWith(grid.Bounds), name + " " + control.Bounds + " is under the grid " + grid.Bounds);
+            }
+        }
+
         private static void ShowTab(Control control)
         {
             TabPage tab = control.Parent as TabPage;

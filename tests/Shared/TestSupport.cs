@@ -69,7 +69,10 @@ namespace XL2TelroNor.Tests
             string exe = StandIn("Gm24Service");
             if (fresh)
             {
-                Run("pkill", "-f Gm24Service.exe");
+                // only the stand-in that wrote its id beside it
+                string pid = Path.Combine(Path.GetDirectoryName(exe), "Gm24Service.pid");
+                string cmdline = File.Exists(pid) ? "/proc/" + File.ReadAllText(pid).Trim() + "/cmdline" : "";
+                if (File.Exists(cmdline) && File.ReadAllText(cmdline).Contains("Gm24Service.exe")) Run("kill", File.ReadAllText(pid).Trim());
                 for (int i = 0; i < 50 && PortOpen(ServicePort); i++) System.Threading.Thread.Sleep(100);
                 string documents = Path.Combine(Path.GetDirectoryName(exe), "documents");
                 if (Directory.Exists(documents)) Directory.Delete(documents, true);
