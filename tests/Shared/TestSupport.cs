@@ -70,11 +70,12 @@ namespace XL2TelroNor.Tests
             if (fresh)
             {
                 // only the stand-in that wrote its id beside it
-                string pid = Path.Combine(Path.GetDirectoryName(exe), "Gm24Service.pid");
-                string cmdline = File.Exists(pid) ? "/proc/" + File.ReadAllText(pid).Trim() + "/cmdline" : "";
-                if (File.Exists(cmdline) && File.ReadAllText(cmdline).Contains("Gm24Service.exe")) Run("kill", File.ReadAllText(pid).Trim());
+                string dir = Path.GetDirectoryName(exe), pidFile = Path.Combine(dir, "Gm24Service.pid");
+                string id = File.Exists(pidFile) ? File.ReadAllText(pidFile).Trim() : "";
+                string cmdline = "/proc/" + id + "/cmdline";
+                if (id != "" && File.Exists(cmdline) && File.ReadAllText(cmdline).Contains("Gm24Service.exe")) Run("kill", id);
                 for (int i = 0; i < 50 && PortOpen(ServicePort); i++) System.Threading.Thread.Sleep(100);
-                string documents = Path.Combine(Path.GetDirectoryName(exe), "documents");
+                string documents = Path.Combine(dir, "documents");
                 if (Directory.Exists(documents)) Directory.Delete(documents, true);
             }
             if (PortOpen(ServicePort)) return;
