@@ -24,17 +24,17 @@ namespace PELDARIX
 
         }
 
-        public static int iAuthenticate(string login, string password)
+        public int iAuthenticate(string login, string password)
         {
             return signer.iAuthenticate(login, password);
         }
 
-        public static int iClear()
+        public int iClear()
         {
             return signer.iClear();
         }
 
-        public static int iAskForPin()
+        public int iAskForPin()
         {
             return signer.iAsk4Pin();
         }
@@ -43,22 +43,22 @@ namespace PELDARIX
         /// The string and byte[] overloads feed the same shared queue and are told apart only by
         /// the argument type.
         /// </summary>
-        public static int iSignDocumentAddToQueue(string file, bool timestamp, long userid)
+        public int iSignDocumentAddToQueue(string file, bool timestamp, long userid)
         {
             return signer.iSignDocumentAdd2Queue(file, timestamp, userid);
         }
 
-        public static int iSignDocumentBytesAddToQueue(byte[] file, bool timestamp, long userid)
+        public int iSignDocumentBytesAddToQueue(byte[] file, bool timestamp, long userid)
         {
             return signer.iSignDocumentAdd2Queue(file, timestamp, userid);
         }
 
-        public static int iSignDocumentCloseQueue()
+        public int iSignDocumentCloseQueue()
         {
             return signer.iSignDocumentCloseQueue();
         }
 
-        public static int iSignedDocumentGetFromQueue(out string file, out long userid)
+        public int iSignedDocumentGetFromQueue(out string file, out long userid)
         {
             return signer.iSignedDocumentGetFromQueue(out file, out userid);
         }
@@ -68,7 +68,7 @@ namespace PELDARIX
         /// "0|C:\a.pdf|42". A null file becomes an empty field, so there are always three fields,
         /// but a path that contains '|' splits wrongly.
         /// </summary>
-        public static string sSignedDocumentGetFromQueue()
+        public string sSignedDocumentGetFromQueue()
         {
             string file;
             long userid;
@@ -81,17 +81,17 @@ namespace PELDARIX
             return rc + "|" + file + "|" + userid;
         }
 
-        public static int iSignedDocumentBytesGetFromQueue(out byte[] file, out long userid)
+        public int iSignedDocumentBytesGetFromQueue(out byte[] file, out long userid)
         {
             return signer.iSignedDocumentGetFromQueue(out file, out userid);
         }
 
-        public static int iSignWaitForFinish()
+        public int iSignWaitForFinish()
         {
             return signer.iSignWait4Finish();
         }
 
-        public static int iSignAbort()
+        public int iSignAbort()
         {
             return signer.iSignAbort();
         }
@@ -101,17 +101,17 @@ namespace PELDARIX
         /// Version and tracing go through the static Signer, so they apply process-wide and not
         /// only to this queue.
         /// </summary>
-        public static string Version()
+        public string Version()
         {
             return Signer.Version();
         }
 
-        public static void TraceOn()
+        public void TraceOn()
         {
             Signer.TraceOn();
         }
 
-        public static void TraceOff()
+        public void TraceOff()
         {
             Signer.TraceOff();
         }

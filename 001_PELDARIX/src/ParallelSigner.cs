@@ -60,14 +60,15 @@ namespace PELDARIX
                     Trace.Info("timeout {0}", client.Timeout);
                     string a = client.DirectorySignerLogin(login, password);
                     Trace.Info("allowed {0}", a);
-                    // Any non-empty reply means success; an empty reply leaves ret at 0 and the
-                    // credentials null, so later calls fail with NotAuthenticated.
+                    // Any non-empty reply means success; an empty reply is a refused login and
+                    // leaves the credentials null, so later calls fail with NotAuthenticated.
                     if (a.Length > 0)
                     {
                         gm24login = login;
                         gm24password = password;
                         ret = 1;
                     }
+                    else throw new DirectorySignerException(DirectorySignerException.Cause.AuthenticationFailed);
                 }
             }
             catch (System.Net.WebException x)
@@ -142,14 +143,16 @@ namespace PELDARIX
                 // exists per instance.
                 if (signThread != null) signThread.Clear();
                 signThread = null;
-                FormProperties p = new FormProperties();
-                if (p.ShowDialog() != DialogResult.OK)
+                using (FormProperties p = new FormProperties())
                 {
-                    // Cancel returns 1 and leaves signThread null, so later queue calls fail with
-                    // NoPinSet.
-                    return 1;
+                    if (p.ShowDialog() != DialogResult.OK)
+                    {
+                        // Cancel returns 1 and leaves signThread null, so later queue calls fail with
+                        // NoPinSet.
+                        return 1;
+                    }
+                    signThread = new SignThread(p.SN, p.PIN, gm24login, gm24password);
                 }
-                signThread = new SignThread(p.SN, p.PIN, gm24login, gm24password);
             }
             catch (Exception x)
             {

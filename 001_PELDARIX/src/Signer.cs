@@ -111,6 +111,7 @@ namespace PELDARIX
             {   
                 Trace.Enter();
                 if (Authenticate(login, password)) ret = 1;
+                else throw new DirectorySignerException(DirectorySignerException.Cause.AuthenticationFailed);
             }
             catch (Exception x)
             {
@@ -177,14 +178,16 @@ namespace PELDARIX
                 Trace.Enter();
                 CheckIfAuthenticated();
                 ClearPin();
-                FormProperties p = new FormProperties(formW, formH, formHeader, formTitle, formItem, formHidePIN);
-                if (p.ShowDialog() != DialogResult.OK)
+                using (FormProperties p = new FormProperties(formW, formH, formHeader, formTitle, formItem, formHidePIN))
                 {
-                    // Cancel returns 1 with the PIN already cleared.
-                    return 1;
+                    if (p.ShowDialog() != DialogResult.OK)
+                    {
+                        // Cancel returns 1 with the PIN already cleared.
+                        return 1;
+                    }
+                    sn = p.SN;
+                    pin = p.PIN;
                 }
-                sn = p.SN;
-                pin = p.PIN;
             }
             catch (Exception x)
             {
@@ -238,8 +241,7 @@ namespace PELDARIX
                     sb.Append(cert[pos, 0]).Append('\t').Append(cert[pos, 1]).Append('\t').Append(cert[pos, 2]).Append('\t').AppendLine(cert[pos, 3]);
                 }
                 
-                // The StringBuilder is returned as is, not converted to a string.
-                return sb;
+                return sb.ToString();
             }
             catch (Exception x)
             {
@@ -564,24 +566,26 @@ namespace PELDARIX
 
         private bool Sign(string directory, string[] files, bool ts)
         {
-            FormProperties form = new FormProperties(formW, formH, formHeader, formTitle, formItem, formHidePIN);
-            // The dialog shows the single file, or the directory when one is given.
-            if (directory == null) { form.File = files[0]; } else { form.Directory = directory; }
-            // A cancelled dialog returns false and signs nothing.
-            if (form.ShowDialog() != DialogResult.OK) return false;
+            using (FormProperties form = new FormProperties(formW, formH, formHeader, formTitle, formItem, formHidePIN))
+            {
+                // The dialog shows the single file, or the directory when one is given.
+                if (directory == null) { form.File = files[0]; } else { form.Directory = directory; }
+                // A cancelled dialog returns false and signs nothing.
+                if (form.ShowDialog() != DialogResult.OK) return false;
 
-            FormWait wait = new FormWait();
-            try
-            {
-                wait.Show();
-                Application.DoEvents();
-                Factory.SignFiles(files, form.SN, form.PIN, gm24login, gm24password, ts);
+                FormWait wait = new FormWait();
+                try
+                {
+                    wait.Show();
+                    Application.DoEvents();
+                    Factory.SignFiles(files, form.SN, form.PIN, gm24login, gm24password, ts);
+                }
+                finally
+                {
+                    wait.Close();
+                }
+                return true;
             }
-            finally
-            {
-                wait.Close();
-            }
-            return true;
         }
 
         public int iMergePDFs(string file1, string file2, string output)

@@ -58,7 +58,7 @@ namespace PELDARIX
         {
             if (On)
             {
-                i++;
+                System.Threading.Interlocked.Increment(ref i);
                 W(F() + " Enter");
             }
         }
@@ -80,7 +80,7 @@ namespace PELDARIX
             if (On)
             {
                 W(F() + " Exit: " + O2S(x));
-                i--;
+                System.Threading.Interlocked.Decrement(ref i);
             }
         }
 
@@ -89,7 +89,7 @@ namespace PELDARIX
             if (On)
             {
                 W(F() + " Exit");
-                i--;
+                System.Threading.Interlocked.Decrement(ref i);
             }
         }
 

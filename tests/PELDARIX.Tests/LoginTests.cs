@@ -29,10 +29,10 @@ namespace PELDARIX.Tests
         {
             DirectorySigner signer = new DirectorySigner();
 
-            Assert.Equal(0, signer.iAuthenticate(TestEnvironment.Login, "wrong"));
+            Assert.Equal(unchecked((int)0xA0000009), signer.iAuthenticate(TestEnvironment.Login, "wrong"));
             Assert.False(signer.Authenticate("nobody", "x"));
             Assert.Equal(unchecked((int)0xA0000008), signer.iSetPin(TestEnvironment.Serial, "1234"));
-            Assert.Equal(0, new DirectoryParallelSigner().iAuthenticate("nobody", "x"));
+            Assert.Equal(unchecked((int)0xA0000009), new DirectoryParallelSigner().iAuthenticate("nobody", "x"));
         }
 
         [Theory]

@@ -109,17 +109,21 @@ namespace PELDARIX.Tests
         [Fact]
         public void StaticSignerSharesOneQueue()
         {
+            // two COM instances, one signer behind them
+            DirectoryStaticParallelSigner first = new DirectoryStaticParallelSigner();
+            DirectoryStaticParallelSigner second = new DirectoryStaticParallelSigner();
             string a = TestFiles.MakePdf(dir, "a.pdf", "A");
-            Assert.Equal(1, DirectoryStaticParallelSigner.iAuthenticate(TestEnvironment.Login, TestEnvironment.Password));
+            Assert.Equal(1, first.iAuthenticate(TestEnvironment.Login, TestEnvironment.Password));
             TestEnvironment.ChooseCertificate();
-            Assert.Equal(0, DirectoryStaticParallelSigner.iAskForPin());
+            Assert.Equal(0, first.iAskForPin());
 
-            Assert.Equal(0, DirectoryStaticParallelSigner.iSignDocumentAddToQueue(a, true, 41));
-            Assert.Equal(0, DirectoryStaticParallelSigner.iSignDocumentCloseQueue());
-            Assert.Equal("0|" + a + "|41", DirectoryStaticParallelSigner.sSignedDocumentGetFromQueue());
-            Assert.Equal(0, DirectoryStaticParallelSigner.iSignWaitForFinish());
+            Assert.Equal(0, first.iSignDocumentAddToQueue(a, true, 41));
+            Assert.Equal(0, second.iSignDocumentCloseQueue());
+            Assert.Equal("0|" + a + "|41", second.sSignedDocumentGetFromQueue());
+            Assert.Equal(0, second.iSignWaitForFinish());
             Assert.NotNull(SignTests.Token(File.ReadAllBytes(a)));
-            Assert.Equal(0, DirectoryStaticParallelSigner.iClear());
+            Assert.Equal(0, second.iClear());
+            Assert.Equal(unchecked((int)0xA0000008), first.iSignDocumentAddToQueue(a, false, 42));
         }
     }
 }

@@ -90,7 +90,7 @@ namespace PELDARIX.Tests
             for (int i = 1; i < table.GetLength(0); i++)
                 Assert.True(string.CompareOrdinal(table[i - 1, 3], table[i, 3]) >= 0);
 
-            string text = signer.iGetCertificatesString().ToString();
+            string text = Assert.IsType<string>(signer.iGetCertificatesString());
             Assert.Contains(TestEnvironment.Serial + "\t" + table[row, 1] + "\t" + table[row, 2] + "\t" + table[row, 3], text);
         }
 

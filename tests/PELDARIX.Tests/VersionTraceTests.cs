@@ -16,7 +16,7 @@ namespace PELDARIX.Tests
             Assert.Equal(version, new DirectorySigner().GetVersion());
             Assert.Equal(version, DirectorySigner.Version());
             Assert.Equal(version, new DirectoryParallelSigner().GetVersion());
-            Assert.Equal(version, DirectoryStaticParallelSigner.Version());
+            Assert.Equal(version, new DirectoryStaticParallelSigner().Version());
         }
 
         [Fact]
