@@ -668,10 +668,10 @@ namespace MelroRel
                     // faktura zaliczkowa
                     if(wartoscDokumentuZTranaga)
                     {
-                        sql = "declare @atr int\r\n                                set @atr=\r\n                                (select case when (select Atr_Wartosc from cdn.Atrybuty\r\n                                join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID\r\n                                join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp\r\n                                where AtK_Nazwa='GP_Jednostka_miary')='Podstawowa' then 1 else 0 end)\r\n\r\n\r\n                                select \r\n                                                ZaE_GIDLp as tre_gidlp, \r\n                                                ZaE_TwrNazwa as tre_twrnazwa, \r\n                                                ZaE_TwrKod as tre_twrkod, \r\n\t\t\t\t                                case when @atr=1 then ZaE_Ilosc else ZaE_Ilosc*ZaE_PrzeliczM/ZaE_PrzeliczL end as TrE_Ilosc, \r\n\t\t\t\t                                case when @atr=1 then twr_jm else ZaE_JmZ end as jednostka, \r\n\t\t\t\t                                trn_waluta as TrE_Waluta, \r\n                                                ZaE_StawkaPod as tre_stawkapod,\r\n                                case when(trn_waluta = 'PLN' and ZaE_Waluta <> 'PLN') then ZaE_CenaUzgodniona*ZaE_Ilosc else\r\n                                (case when(trn_waluta <> 'PLN' and ZaE_Waluta = 'PLN') then ZaE_WartoscPoRabacie*(trn_kursM / TrN_KursL) else\r\n                                ZaE_WartoscPoRabacie end) end as TrE_KsiegowaNetto, \r\n\t\t\t\t\t\t\t\t(ZaE_WartoscPoRabacie*(ZaE_StawkaPod/100)) as podatekwartosc\r\n\r\n\t\t\t\t\t\t\t\tfrom cdn.ZamNag\r\n\t\t\t\t\t\t\t\tjoin cdn.ZamElem on ZaE_GIDNumer=ZaN_GIDNumer and ZaN_GIDTyp=ZaE_GIDTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TwrKarty on Twr_GIDNumer=ZaE_TwrNumer and Twr_GIDTyp=ZaE_TwrTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TraNag on TrN_ZaNNumer=ZaN_GIDNumer and TrN_ZaNTyp=ZaN_GIDTyp\r\n                                where TrN_GIDNumer = @trngid ";
+                        sql = "declare @atr int\r\n                                set @atr=\r\n                                (select case when (select Atr_Wartosc from cdn.Atrybuty\r\n                                join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID\r\n                                join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp\r\n                                where AtK_Nazwa='GP_Jednostka_miary' and Knt_GIDNumer=(select TrN_KntNumer from cdn.TraNag where TrN_GIDNumer=@trngid))='Podstawowa' then 1 else 0 end)\r\n\r\n\r\n                                select \r\n                                                ZaE_GIDLp as tre_gidlp, \r\n                                                ZaE_TwrNazwa as tre_twrnazwa, \r\n                                                ZaE_TwrKod as tre_twrkod, \r\n\t\t\t\t                                case when @atr=1 then ZaE_Ilosc else ZaE_Ilosc*ZaE_PrzeliczM/ZaE_PrzeliczL end as TrE_Ilosc, \r\n\t\t\t\t                                case when @atr=1 then twr_jm else ZaE_JmZ end as jednostka, \r\n\t\t\t\t                                trn_waluta as TrE_Waluta, \r\n                                                ZaE_StawkaPod as tre_stawkapod,\r\n                                case when(trn_waluta = 'PLN' and ZaE_Waluta <> 'PLN') then ZaE_CenaUzgodniona*ZaE_Ilosc else\r\n                                (case when(trn_waluta <> 'PLN' and ZaE_Waluta = 'PLN') then ZaE_WartoscPoRabacie*(trn_kursM / TrN_KursL) else\r\n                                ZaE_WartoscPoRabacie end) end as TrE_KsiegowaNetto, \r\n\t\t\t\t\t\t\t\t(ZaE_WartoscPoRabacie*(ZaE_StawkaPod/100)) as podatekwartosc\r\n\r\n\t\t\t\t\t\t\t\tfrom cdn.ZamNag\r\n\t\t\t\t\t\t\t\tjoin cdn.ZamElem on ZaE_GIDNumer=ZaN_GIDNumer and ZaN_GIDTyp=ZaE_GIDTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TwrKarty on Twr_GIDNumer=ZaE_TwrNumer and Twr_GIDTyp=ZaE_TwrTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TraNag on TrN_ZaNNumer=ZaN_GIDNumer and TrN_ZaNTyp=ZaN_GIDTyp\r\n                                where TrN_GIDNumer = @trngid ";
                     }else
                     {
-                        sql = "declare @atr int\r\n                                       set @atr=\r\n                                       (select case when (select Atr_Wartosc from cdn.Atrybuty\r\n                                     join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID\r\n                                      join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp\r\n                                     where AtK_Nazwa='GP_Jednostka_miary')='Podstawowa' then 1 else 0 end)\r\n\r\n\r\n                                select \r\n                                ZaE_GIDLp as tre_gidlp, \r\n                                ZaE_TwrNazwa as tre_twrnazwa, \r\n                                ZaE_TwrKod as tre_twrkod, \r\n                                case when @atr=1 then ZaE_Ilosc else ZaE_Ilosc*ZaE_PrzeliczM/zae_przeliczm end as TrE_Ilosc,\r\n                                case when @atr=1 then Twr_Jm else ZaE_JmZ end as jednostka, \r\n                                TrP_Waluta as TrE_Waluta, \r\n                                ZaE_StawkaPod as tre_stawkapod,\r\n                                case when(TrP_Waluta = 'PLN' and ZaE_Waluta <> 'PLN') then ZaE_WartoscPoRabacie*(TrN_KursL / TrN_KursM) else\r\n                                (case when(TrP_Waluta <> 'PLN' and ZaE_Waluta = 'PLN') then ZaE_CenaUzgodniona*ZaE_Ilosc else\r\n                                ZaE_WartoscPoRabacie end) end as TrE_KsiegowaNetto, \r\n\t\t\t\t\t\t\t\t case when(TrP_Waluta = 'PLN' and ZaE_Waluta <> 'PLN') then (ZaE_WartoscPoRabacie*(ZaE_StawkaPod/100))*(TrN_KursL / TrN_KursM) else\r\n                                (case when(TrP_Waluta <> 'PLN' and ZaE_Waluta = 'PLN') then (ZaE_WartoscPoRabacie*(ZaE_StawkaPod/100))*(TrP_KursM / TrP_KursL) else\r\n                                (ZaE_WartoscPoRabacie*(ZaE_StawkaPod/100)) end) end as podatekwartosc\r\n    \r\n\t\t\t\t\t\t\t\tfrom cdn.ZamNag\r\n\t\t\t\t\t\t\t\tjoin cdn.ZamElem on ZaE_GIDNumer=ZaN_GIDNumer and ZaN_GIDTyp=ZaE_GIDTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TwrKarty on Twr_GIDNumer=ZaE_TwrNumer and Twr_GIDTyp=ZaE_TwrTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TraNag on TrN_ZaNNumer=ZaN_GIDNumer and TrN_ZaNTyp=ZaN_GIDTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TraPlat on TrP_GIDNumer=TrN_GIDNumer and TrN_GIDTyp=TrP_GIDTyp and TrP_GIDLp=1\r\n                                where TrN_GIDNumer = @trngid ";
+                        sql = "declare @atr int\r\n                                       set @atr=\r\n                                       (select case when (select Atr_Wartosc from cdn.Atrybuty\r\n                                     join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID\r\n                                      join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp\r\n                                     where AtK_Nazwa='GP_Jednostka_miary' and Knt_GIDNumer=(select TrN_KntNumer from cdn.TraNag where TrN_GIDNumer=@trngid))='Podstawowa' then 1 else 0 end)\r\n\r\n\r\n                                select \r\n                                ZaE_GIDLp as tre_gidlp, \r\n                                ZaE_TwrNazwa as tre_twrnazwa, \r\n                                ZaE_TwrKod as tre_twrkod, \r\n                                case when @atr=1 then ZaE_Ilosc else ZaE_Ilosc*ZaE_PrzeliczM/ZaE_PrzeliczL end as TrE_Ilosc,\r\n                                case when @atr=1 then Twr_Jm else ZaE_JmZ end as jednostka, \r\n                                TrP_Waluta as TrE_Waluta, \r\n                                ZaE_StawkaPod as tre_stawkapod,\r\n                                case when(TrP_Waluta = 'PLN' and ZaE_Waluta <> 'PLN') then ZaE_WartoscPoRabacie*(TrN_KursL / TrN_KursM) else\r\n                                (case when(TrP_Waluta <> 'PLN' and ZaE_Waluta = 'PLN') then ZaE_CenaUzgodniona*ZaE_Ilosc else\r\n                                ZaE_WartoscPoRabacie end) end as TrE_KsiegowaNetto, \r\n\t\t\t\t\t\t\t\t case when(TrP_Waluta = 'PLN' and ZaE_Waluta <> 'PLN') then (ZaE_WartoscPoRabacie*(ZaE_StawkaPod/100))*(TrN_KursL / TrN_KursM) else\r\n                                (case when(TrP_Waluta <> 'PLN' and ZaE_Waluta = 'PLN') then (ZaE_WartoscPoRabacie*(ZaE_StawkaPod/100))*(TrP_KursM / TrP_KursL) else\r\n                                (ZaE_WartoscPoRabacie*(ZaE_StawkaPod/100)) end) end as podatekwartosc\r\n    \r\n\t\t\t\t\t\t\t\tfrom cdn.ZamNag\r\n\t\t\t\t\t\t\t\tjoin cdn.ZamElem on ZaE_GIDNumer=ZaN_GIDNumer and ZaN_GIDTyp=ZaE_GIDTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TwrKarty on Twr_GIDNumer=ZaE_TwrNumer and Twr_GIDTyp=ZaE_TwrTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TraNag on TrN_ZaNNumer=ZaN_GIDNumer and TrN_ZaNTyp=ZaN_GIDTyp\r\n\t\t\t\t\t\t\t\tjoin cdn.TraPlat on TrP_GIDNumer=TrN_GIDNumer and TrN_GIDTyp=TrP_GIDTyp and TrP_GIDLp=1\r\n                                where TrN_GIDNumer = @trngid ";
                     }
                     
                 }
@@ -680,10 +680,10 @@ namespace MelroRel
                     // zwykla faktura
                     if (wartoscDokumentuZTranaga)
                     {
-                        sql = "declare @atr int\r\n                                    set @atr=\r\n                                    (select case when (select Atr_Wartosc from cdn.Atrybuty\r\n                                    join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID\r\n                                    join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp\r\n                                    where AtK_Nazwa='GP_Jednostka_miary')='Podstawowa' then 1 else 0 end)\r\n\r\n\r\n                                    select TrE_GIDLp, TrE_TwrNazwa, TrE_TwrKod, \r\n\t\t\t\t                                    case when @atr=1 then tre_ilosc else tre_ilosc*TrE_PrzeliczM/TrE_PrzeliczL end as TrE_Ilosc, \r\n\t\t\t\t                                    case when @atr=1 then twr_jm else TrE_JmZ end as jednostka, \r\n\t\t\t\t                                    trn_waluta as TrE_Waluta, tre_stawkapod,\r\n                                    case when(trn_waluta = 'PLN' and tre_waluta <> 'PLN') then TrE_Cena*TrE_Ilosc else\r\n                                    (case when(trn_waluta <> 'PLN' and tre_waluta = 'PLN') then tre_wartoscPorabacie*(trn_kursM / TrN_KursL) else\r\n                                    tre_wartoscporabacie end) end as TrE_KsiegowaNetto, \r\n                                    TrE_KsiegowaBrutto - TrE_KsiegowaNetto as podatekwartosc\r\n                                    from cdn.TraElem\r\n                                    join cdn.TwrKarty on Twr_GIDNumer = TrE_Twrnumer and Twr_GIDTyp = TrE_TwrTyp and Twr_GIDFirma = TrE_TwrFirma\r\n                                    join cdn.tranag on TrN_GIDNumer = TrE_GIDNumer and TrN_GIDTyp = TrE_GIDTyp\r\n                                    where TrN_GIDNumer = @trngid ";
+                        sql = "declare @atr int\r\n                                    set @atr=\r\n                                    (select case when (select Atr_Wartosc from cdn.Atrybuty\r\n                                    join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID\r\n                                    join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp\r\n                                    where AtK_Nazwa='GP_Jednostka_miary' and Knt_GIDNumer=(select TrN_KntNumer from cdn.TraNag where TrN_GIDNumer=@trngid))='Podstawowa' then 1 else 0 end)\r\n\r\n\r\n                                    select TrE_GIDLp, TrE_TwrNazwa, TrE_TwrKod, \r\n\t\t\t\t                                    case when @atr=1 then tre_ilosc else tre_ilosc*TrE_PrzeliczM/TrE_PrzeliczL end as TrE_Ilosc, \r\n\t\t\t\t                                    case when @atr=1 then twr_jm else TrE_JmZ end as jednostka, \r\n\t\t\t\t                                    trn_waluta as TrE_Waluta, tre_stawkapod,\r\n                                    case when(trn_waluta = 'PLN' and tre_waluta <> 'PLN') then TrE_Cena*TrE_Ilosc else\r\n                                    (case when(trn_waluta <> 'PLN' and tre_waluta = 'PLN') then tre_wartoscPorabacie*(trn_kursM / TrN_KursL) else\r\n                                    tre_wartoscporabacie end) end as TrE_KsiegowaNetto, \r\n                                    TrE_KsiegowaBrutto - TrE_KsiegowaNetto as podatekwartosc\r\n                                    from cdn.TraElem\r\n                                    join cdn.TwrKarty on Twr_GIDNumer = TrE_Twrnumer and Twr_GIDTyp = TrE_TwrTyp and Twr_GIDFirma = TrE_TwrFirma\r\n                                    join cdn.tranag on TrN_GIDNumer = TrE_GIDNumer and TrN_GIDTyp = TrE_GIDTyp\r\n                                    where TrN_GIDNumer = @trngid ";
                     }else
                     {
-                        sql = "declare @atr int\r\n                                    set @atr=\r\n                                    (select case when (select Atr_Wartosc from cdn.Atrybuty\r\n                                    join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID\r\n                                    join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp\r\n                                    where AtK_Nazwa='GP_Jednostka_miary')='Podstawowa' then 1 else 0 end)\r\n\r\n\r\n                                    select TrE_GIDLp, TrE_TwrNazwa, TrE_TwrKod, \r\n                                    case when @atr=1 then tre_ilosc else tre_ilosc*TrE_PrzeliczM/TrE_PrzeliczL end as TrE_Ilosc,\r\n                                    case when @atr=1 then Twr_Jm else TrE_JmZ end as jednostka, \r\n                                    TrP_Waluta as TrE_Waluta, tre_stawkapod,\r\n                                    case when(TrP_Waluta = 'PLN' and tre_waluta <> 'PLN') then TrE_Cena*TrE_Ilosc else\r\n                                    (case when(TrP_Waluta <> 'PLN' and tre_waluta = 'PLN') then tre_wartoscPorabacie*(TrP_KursM / TrP_KursL) else\r\n                                    tre_wartoscporabacie end) end as TrE_KsiegowaNetto, \r\n                                    TrE_KsiegowaBrutto - TrE_KsiegowaNetto as podatekwartosc\r\n                                    from cdn.TraElem\r\n                                    join cdn.TwrKarty on Twr_GIDNumer = TrE_Twrnumer and Twr_GIDTyp = TrE_TwrTyp and Twr_GIDFirma = TrE_TwrFirma\r\n                                    join cdn.tranag on TrN_GIDNumer = TrE_GIDNumer and TrN_GIDTyp = TrE_GIDTyp\r\n\t\t\t\t\t\t\t\t    join cdn.TraPlat on TrP_GIDNumer=TrN_GIDNumer and TrN_GIDTyp=TrP_GIDTyp and TrP_GIDLp=1\r\n                                    where TrN_GIDNumer = @trngid ";
+                        sql = "declare @atr int\r\n                                    set @atr=\r\n                                    (select case when (select Atr_Wartosc from cdn.Atrybuty\r\n                                    join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID\r\n                                    join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp\r\n                                    where AtK_Nazwa='GP_Jednostka_miary' and Knt_GIDNumer=(select TrN_KntNumer from cdn.TraNag where TrN_GIDNumer=@trngid))='Podstawowa' then 1 else 0 end)\r\n\r\n\r\n                                    select TrE_GIDLp, TrE_TwrNazwa, TrE_TwrKod, \r\n                                    case when @atr=1 then tre_ilosc else tre_ilosc*TrE_PrzeliczM/TrE_PrzeliczL end as TrE_Ilosc,\r\n                                    case when @atr=1 then Twr_Jm else TrE_JmZ end as jednostka, \r\n                                    TrP_Waluta as TrE_Waluta, tre_stawkapod,\r\n                                    case when(TrP_Waluta = 'PLN' and tre_waluta <> 'PLN') then TrE_Cena*TrE_Ilosc else\r\n                                    (case when(TrP_Waluta <> 'PLN' and tre_waluta = 'PLN') then tre_wartoscPorabacie*(TrP_KursM / TrP_KursL) else\r\n                                    tre_wartoscporabacie end) end as TrE_KsiegowaNetto, \r\n                                    TrE_KsiegowaBrutto - TrE_KsiegowaNetto as podatekwartosc\r\n                                    from cdn.TraElem\r\n                                    join cdn.TwrKarty on Twr_GIDNumer = TrE_Twrnumer and Twr_GIDTyp = TrE_TwrTyp and Twr_GIDFirma = TrE_TwrFirma\r\n                                    join cdn.tranag on TrN_GIDNumer = TrE_GIDNumer and TrN_GIDTyp = TrE_GIDTyp\r\n\t\t\t\t\t\t\t\t    join cdn.TraPlat on TrP_GIDNumer=TrN_GIDNumer and TrN_GIDTyp=TrP_GIDTyp and TrP_GIDLp=1\r\n                                    where TrN_GIDNumer = @trngid ";
                     }
                     
                 }
@@ -738,7 +738,7 @@ namespace MelroRel
                                     (select case when (select Atr_Wartosc from cdn.Atrybuty
                                     join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID
                                     join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp
-                                    where AtK_Nazwa='GP_Jednostka_miary')='Podstawowa' then 1 else 0 end)
+                                    where AtK_Nazwa='GP_Jednostka_miary' and Knt_GIDNumer=(select TrN_KntNumer from cdn.TraNag where TrN_GIDNumer=@trngid))='Podstawowa' then 1 else 0 end)
 
 
                                     select distinct 
@@ -746,7 +746,7 @@ namespace MelroRel
                                     zae_twrnazwa as tre_twrnazwa, 
                                     zae_twrkod as tre_twrkod, 
                                     case when @atr=1 then twr_jm else zae_jmz end as jednostka, 
-                                    case when @atr=1 then zae_ilosc else zae_ilosc*zae_przeliczm/zae_przeliczm end as [tre_ilosc], 
+                                    case when @atr=1 then zae_ilosc else zae_ilosc*zae_przeliczm/zae_przeliczl end as [tre_ilosc], 
                                     zae_gidlp as tre_gidlp,
                                     zae_waluta as tre_waluta, 
                                     zae_stawkapod as tre_stawkapod,
@@ -772,7 +772,7 @@ namespace MelroRel
                                     (select case when (select Atr_Wartosc from cdn.Atrybuty
                                     join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID
                                     join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp
-                                    where AtK_Nazwa='GP_Jednostka_miary')='Podstawowa' then 1 else 0 end)
+                                    where AtK_Nazwa='GP_Jednostka_miary' and Knt_GIDNumer=(select TrN_KntNumer from cdn.TraNag where TrN_GIDNumer=@trngid))='Podstawowa' then 1 else 0 end)
 
 
                                     select distinct 
@@ -780,7 +780,7 @@ namespace MelroRel
                                     zae_twrnazwa as tre_twrnazwa, 
                                     zae_twrkod as tre_twrkod, 
                                     case when @atr=1 then twr_jm else zae_jmz end as jednostka, 
-                                    case when @atr=1 then zae_ilosc else zae_ilosc*zae_przeliczm/zae_przeliczm end as [tre_ilosc], 
+                                    case when @atr=1 then zae_ilosc else zae_ilosc*zae_przeliczm/zae_przeliczl end as [tre_ilosc], 
                                     zae_gidlp as tre_gidlp,
                                     TrP_Waluta as tre_waluta, 
                                     zae_stawkapod as tre_stawkapod,
@@ -815,7 +815,7 @@ namespace MelroRel
                                         (select case when (select Atr_Wartosc from cdn.Atrybuty
                                         join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID
                                         join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp
-                                        where AtK_Nazwa='GP_Jednostka_miary')='Podstawowa' then 1 else 0 end)
+                                        where AtK_Nazwa='GP_Jednostka_miary' and Knt_GIDNumer=(select TrN_KntNumer from cdn.TraNag where TrN_GIDNumer=@trngid))='Podstawowa' then 1 else 0 end)
 
 
                                         select distinct 
@@ -850,7 +850,7 @@ namespace MelroRel
                                         (select case when (select Atr_Wartosc from cdn.Atrybuty
                                         join cdn.AtrybutyKlasy on Atr_AtkId=AtK_ID
                                         join cdn.KntKarty on Atr_ObiNumer=Knt_GIDNumer and Atr_ObiTyp=Knt_GIDTyp
-                                        where AtK_Nazwa='GP_Jednostka_miary')='Podstawowa' then 1 else 0 end)
+                                        where AtK_Nazwa='GP_Jednostka_miary' and Knt_GIDNumer=(select TrN_KntNumer from cdn.TraNag where TrN_GIDNumer=@trngid))='Podstawowa' then 1 else 0 end)
 
 
                                         select distinct 
@@ -1603,11 +1603,11 @@ namespace MelroRel
 
                 string[] datas = data.Split(new char[] { '-' });
                 int dt = DateTimeToClaTms(new DateTime(Convert.ToInt32(datas[0]), Convert.ToInt32(datas[1]), Convert.ToInt32(datas[2])));
-                string sql = String.Format("exec cdn.PulsarUstawDateOdbioruFaktury {0}, {1}", dt, Convert.ToInt32(tranag));
-
-                SqlCommand cmd = new SqlCommand(sql, connection);
                 try
                 {
+                    string sql = String.Format("exec cdn.PulsarUstawDateOdbioruFaktury {0}, {1}", dt, Convert.ToInt32(tranag));
+
+                    SqlCommand cmd = new SqlCommand(sql, connection);
                     wynik = cmd.ExecuteNonQuery();
                 }
                 catch
@@ -2475,7 +2475,8 @@ namespace MelroRel
                         nt.gidTyp = dr4["gidtyp"].ToString();
                         nt.gidNumer = dr4["gidnumer"].ToString();
                         nt.numer = dr4["numer"].ToString();
-                        nt.wydruk = zwrocSzabloniWydrukDlaFaktury(faktura.kntNumer, nt.gidTyp, faktura.koncowa, faktura.korekta, false).wydruk;
+                        TypFaktury typNoty = zwrocSzabloniWydrukDlaFaktury(faktura.kntNumer, nt.gidTyp, faktura.koncowa, faktura.korekta, false);
+                        if (typNoty != null) nt.wydruk = typNoty.wydruk;
                         faktura.noty.Add(nt);
                     }
                     dr4.Close();
@@ -2593,7 +2594,7 @@ namespace MelroRel
                 faktura.kntNazwa = dr["knt_nazwa1"].ToString();
                 faktura.kntNIP = dr["knt_nip"].ToString();
                 faktura.kntEmail = sprawdzMail(faktura.trngid, faktura.kntNumer, faktura.gidtyp);
-                faktura.korekta = czyFakturaKorekta(faktura.trngid);
+                faktura.korekta = 0; // noty i upomnienia nie są fakturami korygującymi (trngid to UpN_GIDNumer)
                 TypFaktury szablinei = zwrocSzabloniWydrukDlaFaktury(faktura.kntNumer, faktura.gidtyp, faktura.koncowa, faktura.korekta, false);
                 if (szablinei == null) return null;
                 faktura.szablon = szablinei.szablon;
@@ -2648,7 +2649,7 @@ namespace MelroRel
                 }
                 dr2.Close();
 
-                string sql3 = @"select top 1 case when len(KnA_Ulica) = 0 then kna_adres else kna_ulica end as kna_adreso, 
+                string sql3 = @"select top 1 kna_nazwa1, case when len(KnA_Ulica) = 0 then kna_adres else kna_ulica end as kna_adreso, 
                                                 KnA_KodP, kna_miasto, KnA_GIDTyp
 								 from CDN.KntAdresy
                                             where KnA_KntNumer = @kntNumer and KnA_GIDTyp = 896 and KnA_DataArc = 0";

@@ -58,16 +58,16 @@ namespace MelroRel
                 if (szablon.Equals(cmbSzablony.Items[i].ToString()))
                     licznik = i;
             }
-            // Needs at least one template added above.
-            cmbSzablony.SelectedIndex = licznik;
+            // A document type with no template above leaves the list empty and nothing selected.
+            if (cmbSzablony.Items.Count > 0) cmbSzablony.SelectedIndex = licznik;
         }
 
         private void button1_Click(object sender, EventArgs e)
         {
             int index = cmbSzablony.SelectedIndex;
-            String wartosc = cmbSzablony.Items[index].ToString();
-            // Any count above zero counts as saved.
-            if (Ustawienia.zmienSzablonWysylki(dwid, wartosc) > 0)
+            String wartosc = index < 0 ? null : cmbSzablony.Items[index].ToString();
+            // Any count above zero counts as saved; with no template to choose nothing is saved.
+            if (wartosc != null && Ustawienia.zmienSzablonWysylki(dwid, wartosc) > 0)
             {
                 MetroFramework.MetroMessageBox.Show(this, "Zmiana udana!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Question);
             }

@@ -87,6 +87,66 @@ namespace MelroRel.Tests
         }
 
         [Fact]
+        public void AdvanceInvoiceLinesAreConvertedToTheCustomersUnit()
+        {
+            // the order's line of FS-101/26 (ALFA, no basic unit) read as an advance invoice's: 10 at 1:2 is 5;
+            // BETA's own unit attribute stands beside it
+            XL.Query(@"UPDATE CDN.ZamElem SET ZaE_PrzeliczL = 2 WHERE ZaE_GIDNumer = 501;
+                INSERT INTO CDN.Atrybuty (Atr_AtkId, Atr_ObiTyp, Atr_ObiNumer, Atr_Wartosc) VALUES (8, 32, 1, 'Alternatywna'), (8, 32, 2, 'Podstawowa'); SELECT 1");
+            try
+            {
+                foreach (bool zTranaga in new[] { false, true })
+                {
+                    Ustawienia.wartoscDokumentuZTranaga = zTranaga;
+                    Assert.Equal(5m, decimal.Parse(Ustawienia.pobierzPozycjeFaktury("101", "2039")[0].ilosc, System.Globalization.CultureInfo.InvariantCulture));
+                    Assert.Equal(5m, decimal.Parse(Ustawienia.pobierzPozycjeFakturyZZamowieniami("101", "2039")[0].ilosc, System.Globalization.CultureInfo.InvariantCulture));
+                }
+            }
+            finally
+            {
+                Ustawienia.wartoscDokumentuZTranaga = false;
+                XL.Query("UPDATE CDN.ZamElem SET ZaE_PrzeliczL = 1 WHERE ZaE_GIDNumer = 501; DELETE FROM CDN.Atrybuty WHERE Atr_AtkId = 8; SELECT 1");
+            }
+        }
+
+        [Fact]
+        public void InvoiceLoadsWhenItsNoteHasNoPrintoutConfiguration()
+        {
+            string message = null;
+            XL.Query("UPDATE CDN.PS_GP_Konfig_wydrukow SET w_gidtyp_dok = -2832 WHERE w_gidtyp_dok = 2832; SELECT 1");
+            try
+            {
+                Dialogs.Message(m => message = m);
+                Faktura fa = Ustawienia.pobierzDaneOFakturze("101");
+
+                Assert.Equal("201", Assert.Single(fa.noty).gidNumer);
+                Assert.StartsWith("Brak konfiguracji WYDRUKU dla typu dokumentu = 2832", message);
+            }
+            finally
+            {
+                XL.Query("UPDATE CDN.PS_GP_Konfig_wydrukow SET w_gidtyp_dok = 2832 WHERE w_gidtyp_dok = -2832; SELECT 1");
+            }
+        }
+
+        [Fact]
+        public void ReminderTakesNoCorrectionsTemplate()
+        {
+            // a correction invoice with the reminder's number
+            string message = null;
+            XL.Query("INSERT INTO CDN.TraNag (TrN_GIDNumer, TrN_GIDTyp, TrN_DokumentObcy, TrN_KntNumer) VALUES (202, 2041, 'FSK-4/26', 2); SELECT 1");
+            try
+            {
+                Dialogs.Message(m => message = m);
+                Assert.Equal("Upomnienie", Ustawienia.pobierzDaneOUpomnieniu("202").szablon);
+                Assert.Null(message);
+            }
+            finally
+            {
+                XL.Query("DELETE FROM CDN.TraNag WHERE TrN_GIDNumer = 202; SELECT 1");
+            }
+        }
+
+        [Fact]
         public void TemplateConfigurationRoundTrip()
         {
             Assert.Equal(1, Ustawienia.dodajSzablon("GP_Test", "Próbny", "Szablon próbny", "2039", "0", "0", "0", "1"));

@@ -69,6 +69,8 @@ namespace MelroRel.Tests
             Assert.Equal("faktury@alfa.example", XL.Text(note, "//Odbiorca/Email"));
             Assert.Equal("1235.10", XL.Text(reminder, "//Metadane/Kwota"));
             Assert.Equal("UPO-3/26", XL.Text(reminder, "//Metadane/Numer"));
+            Assert.Equal("Beta S.A. - magazyn", XL.Text(reminder, "//AdresKorespondencyjny/Nazwa"));
+            Assert.Equal("Aleja Magazynowa 7 ", XL.Text(reminder, "//AdresKorespondencyjny/Adres"));
             AcroFields fields = new PdfReader(Convert.FromBase64String(XL.Text(note, "//Obraz/Tresc"))).AcroFields;
             Assert.True(fields.VerifySignature(fields.GetSignatureNames()[0]).Verify());
 

@@ -33,6 +33,8 @@ namespace MelroRel.Forms
         public IntroChooseModule(string tryb, ArchiveInfo ai)
         {
             InitializeComponent();
+            this.tryb = tryb;
+            this.ai = ai;
 
             this.CenterToScreen();
 
