@@ -8,7 +8,7 @@ using Xunit;
 namespace MelroRel.Tests
 {
     /// <summary>
-    /// M4-M9: the other screens of the menu, through their forms, against the SQL Server stand-in.
+    /// The other screens of the menu, through their forms, against the SQL Server stand-in.
     /// </summary>
     public class EkranyTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace MelroRel.Tests
 {
     /// <summary>
-    /// M1 and M2: "Faktury" as a user drives it, against the stand-ins.
+    /// "Faktury" as a user drives it, against the stand-ins.
     /// </summary>
     public class FakturyTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace MelroRel.Tests
 {
     /// <summary>
-    /// M3: "Noty i upomnienia" as a user drives it, against the stand-ins.
+    /// "Noty i upomnienia" as a user drives it, against the stand-ins.
     /// </summary>
     public class NotyTests : IDisposable
     {

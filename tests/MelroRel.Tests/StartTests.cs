@@ -6,7 +6,7 @@ using Xunit;
 namespace MelroRel.Tests
 {
     /// <summary>
-    /// M0: the start's settings, from Setup.xml (kept encrypted in place) and cdn.PS_GP_Ustawienia.
+    /// The start's settings, from Setup.xml (kept encrypted in place) and cdn.PS_GP_Ustawienia.
     /// </summary>
     public class StartTests
     {

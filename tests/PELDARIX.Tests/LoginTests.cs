@@ -7,7 +7,7 @@ using Xunit;
 namespace PELDARIX.Tests
 {
     /// <summary>
-    /// S1: logging in to the TelroNor service.
+    /// Logging in to the TelroNor service.
     /// </summary>
     public class LoginTests
     {

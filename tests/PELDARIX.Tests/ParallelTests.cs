@@ -6,7 +6,7 @@ using Xunit;
 namespace PELDARIX.Tests
 {
     /// <summary>
-    /// S8: queued signing on the worker thread, through both COM classes.
+    /// Queued signing on the worker thread, through both COM classes.
     /// </summary>
     public class ParallelTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace PELDARIX.Tests
 {
     /// <summary>
-    /// S2 and S3: the PIN, the PIN dialog and the certificate list.
+    /// The PIN, the PIN dialog and the certificate list.
     /// </summary>
     public class PinTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace PELDARIX.Tests
 {
     /// <summary>
-    /// S4, S5, S6: signing a file in place, every PDF of a folder, and bytes.
+    /// Signing a file in place, every PDF of a folder, and bytes.
     /// </summary>
     public class SignTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 namespace PELDARIX.Tests
 {
     /// <summary>
-    /// S9: version and the trace file beside the library.
+    /// Version and the trace file beside the library.
     /// </summary>
     public class VersionTraceTests
     {
