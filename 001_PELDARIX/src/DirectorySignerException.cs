@@ -3,7 +3,7 @@ using System;
 namespace PELDARIX
 {
     /// <summary>
-    /// Error codes, in the order MsgFromError lists them; Factory throws some of them by number.
+    /// Error codes, in the order MsgFromError lists them.
     /// </summary>
     static class DirectorySignerError
     {

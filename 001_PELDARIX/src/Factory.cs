@@ -75,7 +75,7 @@ namespace PELDARIX
                 foreach (string inFile in fileCollection)
                 {
                     if (!System.IO.File.Exists(inFile))
-                        throw new DirectorySignerException(3, inFile);
+                        throw new DirectorySignerException(DirectorySignerError.FILE_NOT_EXISTS, inFile);
 
                     string tempFile = inFile + "." + Guid.NewGuid().ToString();
                     tempCollection.Add(inFile, tempFile);
@@ -107,7 +107,7 @@ namespace PELDARIX
                 // get cert and convert it to bouncy
                 X509Certificate2 cert = CertFromSN(sn);
                 if (cert == null)
-                    throw new DirectorySignerException(4, sn);
+                    throw new DirectorySignerException(DirectorySignerError.USER_CERT_NOT_FOUND, sn);
                 Trace.Info("certificate sn={0}", sn);
 
                 X509CertificateParser parser = new X509CertificateParser();
@@ -209,13 +209,13 @@ namespace PELDARIX
                 }
 
                 if (p7Byte == null)
-                    throw new DirectorySignerException(10);
+                    throw new DirectorySignerException(DirectorySignerError.NO_SIGNATURE);
 
                 if (timestamp)
                     p7Byte = GetTimeStamp(p7Byte, login, password);
 
                 if (p7Byte.Length > contentEstimated)
-                    throw new DirectorySignerException(11, p7Byte.Length, contentEstimated);
+                    throw new DirectorySignerException(DirectorySignerError.SIGN_LEN, p7Byte.Length, contentEstimated);
 
                 // pad the signature to the size of the embedded signature
                 byte[] paddedSignature = new byte[contentEstimated];
@@ -296,7 +296,7 @@ namespace PELDARIX
 
                     certificate = CertFromSN(sn);
                     if (certificate == null)
-                        throw new DirectorySignerException(4, sn);
+                        throw new DirectorySignerException(DirectorySignerError.USER_CERT_NOT_FOUND, sn);
                     Trace.Info("certificate sn={0}", sn);
 
                     X509CertificateParser parser = new X509CertificateParser();
@@ -376,7 +376,7 @@ namespace PELDARIX
         public static void SignFile(string file, X509Certificate2 cert, Org.BouncyCastle.X509.X509Certificate[] certificates, string login, string password, bool timestamp, bool hardwareDevice)
         {
             if (!System.IO.File.Exists(file))
-                throw new DirectorySignerException(3, file);
+                throw new DirectorySignerException(DirectorySignerError.FILE_NOT_EXISTS, file);
 
             string tempFile = file + "." + Guid.NewGuid().ToString();
             iTextSharp.text.pdf.PdfReader reader = null;
@@ -475,13 +475,13 @@ namespace PELDARIX
                 p7Byte = signedCms.Encode();
 
                 if (p7Byte == null)
-                    throw new DirectorySignerException(10);
+                    throw new DirectorySignerException(DirectorySignerError.NO_SIGNATURE);
 
                 if (timestamp)
                     p7Byte = GetTimeStamp(p7Byte, login, password);
 
                 if (p7Byte.Length > contentEstimated)
-                    throw new DirectorySignerException(11, p7Byte.Length, contentEstimated);
+                    throw new DirectorySignerException(DirectorySignerError.SIGN_LEN, p7Byte.Length, contentEstimated);
 
                 // pad the signature to the size of the embedded signature
                 byte[] paddedSignature = new byte[contentEstimated];
@@ -705,7 +705,7 @@ namespace PELDARIX
                 using (RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)cert.PrivateKey)
                 {
                     if (rsa == null)
-                        throw new DirectorySignerException(7, cert.SerialNumber);
+                        throw new DirectorySignerException(DirectorySignerError.NO_PRIVATEKEY_FOR_CERT, cert.SerialNumber);
 
                     info = new KeyContainerNameInfo(rsa.CspKeyContainerInfo);
                     lock (KeyContainerNames)
@@ -717,7 +717,7 @@ namespace PELDARIX
             }
 
             if (info == null)
-                throw new DirectorySignerException(7, cert.SerialNumber);
+                throw new DirectorySignerException(DirectorySignerError.NO_PRIVATEKEY_FOR_CERT, cert.SerialNumber);
 
             KeyContainerName = info.KeyContainerName;
             ProviderName = info.ProviderName;
