@@ -26,7 +26,7 @@ namespace PELDARIX
 
         // key and iv for aes encrypt login and password to tsa
         private static PasswordDeriveBytes p = new PasswordDeriveBytes(new byte[32] /* KEY_SEED_PLACEHOLDER */,
-                    (byte[])null, "SHA1", 3);
+                    null, "SHA1", 3);
 
         private static byte[] key = p.GetBytes(32);
         private static byte[] iv = p.GetBytes(16);
@@ -596,13 +596,13 @@ namespace PELDARIX
                     }
                 }
 
-                string niceName = "1.2.840.113549.1.9.16.2.14";
+                string timeStampTokenOid = "1.2.840.113549.1.9.16.2.14";
 
                 using (Asn1InputStream aIS = new Asn1InputStream(new MemoryStream(received)))
                 {
                     Asn1EncodableVector vec = new Asn1EncodableVector();
                     Asn1EncodableVector v2 = new Asn1EncodableVector();
-                    v2.Add(new DerObjectIdentifier(niceName));
+                    v2.Add(new DerObjectIdentifier(timeStampTokenOid));
 
                     Asn1Sequence seq = (Asn1Sequence)aIS.ReadObject();
                     v2.Add(new DerSet((Asn1Encodable)seq));
@@ -686,9 +686,8 @@ namespace PELDARIX
                 if (ok)
                     tbl.Rows.Add(cert.SerialNumber, cert.Subject, cert.Issuer, cert.NotAfter, store);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string err = e.ToString();
             }
         }
 
