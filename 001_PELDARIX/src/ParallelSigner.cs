@@ -95,7 +95,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = Signer.HRForExeption(x);
+                ret = Signer.HRForException(x);
             }
             finally
             {
@@ -121,7 +121,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = Signer.HRForExeption(x);
+                ret = Signer.HRForException(x);
             }
             finally
             {
@@ -157,7 +157,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = Signer.HRForExeption(x);
+                ret = Signer.HRForException(x);
             }
             finally
             {
@@ -214,7 +214,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = Signer.HRForExeption(x);
+                ret = Signer.HRForException(x);
             }
             finally
             {
@@ -266,7 +266,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = Signer.HRForExeption(x);
+                ret = Signer.HRForException(x);
             }
             finally
             {
@@ -288,7 +288,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = Signer.HRForExeption(x);
+                ret = Signer.HRForException(x);
             }
             finally
             {
@@ -318,7 +318,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = Signer.HRForExeption(x);
+                ret = Signer.HRForException(x);
             }
             finally
             {
@@ -343,7 +343,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = Signer.HRForExeption(x);
+                ret = Signer.HRForException(x);
             }
             finally
             {
@@ -379,7 +379,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = Signer.HRForExeption(x);
+                ret = Signer.HRForException(x);
             }
             finally
             {

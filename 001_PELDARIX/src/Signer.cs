@@ -24,7 +24,7 @@ namespace PELDARIX
         private string gm24login;
         private string gm24password;
 
-        public static int HRForExeption(Exception x)
+        public static int HRForException(Exception x)
         {
             // Exceptions without an HRESULT map to 0, which native callers would read as success,
             // so -1 is used instead.
@@ -116,7 +116,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = HRForExeption(x);
+                ret = HRForException(x);
             }
             finally
             {
@@ -161,7 +161,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = HRForExeption(x);
+                ret = HRForException(x);
             }
             finally
             {
@@ -192,7 +192,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = HRForExeption(x);
+                ret = HRForException(x);
             }
             finally
             {
@@ -215,7 +215,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = HRForExeption(x);
+                ret = HRForException(x);
             }
             finally
             {
@@ -246,7 +246,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = HRForExeption(x);
+                ret = HRForException(x);
             }
             finally
             {
@@ -273,7 +273,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = HRForExeption(x);
+                ret = HRForException(x);
             }
             finally
             {
@@ -325,7 +325,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = HRForExeption(x);
+                ret = HRForException(x);
             }
             finally
             {
@@ -376,7 +376,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = HRForExeption(x);
+                ret = HRForException(x);
             }
             finally
             {
@@ -605,7 +605,7 @@ namespace PELDARIX
             catch (Exception x)
             {
                 Trace.Error(x);
-                ret = HRForExeption(x);
+                ret = HRForException(x);
             }
             finally
             {

@@ -26,7 +26,7 @@ namespace PELDARIX.Tests
             Assert.Equal(code, cause);
             Assert.Equal(message, x.Message);
             Assert.Equal(unchecked((int)0xA0000000) + code, x.HResult);
-            Assert.Equal(x.HResult, Signer.HRForExeption(x));
+            Assert.Equal(x.HResult, Signer.HRForException(x));
         }
 
         [Fact]
