@@ -16,7 +16,7 @@ namespace PELDARIX
         public static bool On = false;
         public static string TraceFile = "DirectorySigner.trace";
 
-        static int i = 1;
+        static int depth = 1;
         static object lockTrace = new object();
 
         static Trace()
@@ -45,21 +45,21 @@ namespace PELDARIX
         public static void Info(string s, params object[] p)
         {
             if (On)
-                W(F() + " " + string.Format(s, p));
+                Write(Prefix() + " " + string.Format(s, p));
         }
 
         public static void Info(string s)
         {
             if (On)
-                W(F() + " " + s);
+                Write(Prefix() + " " + s);
         }
 
         public static void Enter()
         {
             if (On)
             {
-                System.Threading.Interlocked.Increment(ref i);
-                W(F() + " Enter");
+                System.Threading.Interlocked.Increment(ref depth);
+                Write(Prefix() + " Enter");
             }
         }
 
@@ -79,8 +79,8 @@ namespace PELDARIX
         {
             if (On)
             {
-                W(F() + " Exit: " + O2S(x));
-                System.Threading.Interlocked.Decrement(ref i);
+                Write(Prefix() + " Exit: " + O2S(x));
+                System.Threading.Interlocked.Decrement(ref depth);
             }
         }
 
@@ -88,18 +88,18 @@ namespace PELDARIX
         {
             if (On)
             {
-                W(F() + " Exit");
-                System.Threading.Interlocked.Decrement(ref i);
+                Write(Prefix() + " Exit");
+                System.Threading.Interlocked.Decrement(ref depth);
             }
         }
 
         public static void Error(Exception x)
         {
             if (On)
-                W(F() + "\r\n" + x.ToString());
+                Write(Prefix() + "\r\n" + x.ToString());
         }
 
-        static void W(string s)
+        static void Write(string s)
         {
             // The lock keeps lines from different threads whole; other processes writing the same
             // file are not covered.
@@ -107,14 +107,14 @@ namespace PELDARIX
                 File.AppendAllText(TraceFile, s + "\r\n");
         }
 
-        static string F()
+        static string Prefix()
         {
-            // Frame 2 skips F and the public Trace method that called it, so the name logged is
-            // that method's caller. Moving F's call into a helper would shift the names.
+            // Frame 2 skips Prefix and the public Trace method that called it, so the name logged is
+            // that method's caller. Moving Prefix's call into a helper would shift the names.
             System.Diagnostics.StackFrame sf = new System.Diagnostics.StackTrace(true).GetFrame(2);
-            // Depth i is the indent width, never below one space; Enter raises it before its line
+            // The depth is the indent width, never below one space; Enter raises it before its line
             // and Exit lowers it after, so both lines share one indent.
-            return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.ffff") + new string(' ', i<1 ? 1:i) + sf.GetMethod().DeclaringType.Name + "." + sf.GetMethod().Name;
+            return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.ffff") + new string(' ', depth<1 ? 1:depth) + sf.GetMethod().DeclaringType.Name + "." + sf.GetMethod().Name;
         } 
     }
 }
