@@ -379,8 +379,7 @@ namespace MelroRel
             using (SqlConnection connection = new SqlConnection(connectionString))
             {
                 connection.Open();
-                string sql = @"";
-                sql = @" select Trn_korektadanych
+                string sql = @" select Trn_korektadanych
                                 from CDN.TraNag s
                                 where s.TrN_GIDNumer = @gidnumer and s.TrN_GIDTyp = 2041";
                 SqlCommand cmd = new SqlCommand(sql, connection);
@@ -1067,7 +1066,7 @@ namespace MelroRel
 
                 }
             }
-            return atrwartosc.Length > 0 ? true : false;
+            return atrwartosc.Length > 0;
         }
 
         public static string zwrocGidTypFaktury(string trngid)
@@ -2372,11 +2371,11 @@ namespace MelroRel
                 faktura.duplikat = duplikat;
                 faktura.koncowa = czyFakturaKoncowa(faktura.gidtyp, faktura.trngid);
                 faktura.korekta = czyFakturaKorekta(faktura.trngid);
-                TypFaktury szablinei = zwrocSzabloniWydrukDlaFaktury(faktura.kntNumer, faktura.gidtyp, faktura.koncowa, faktura.korekta, duplikat);
-                if (szablinei == null) return null;
-                faktura.szablon = szablinei.szablon;
-                faktura.czyElektroniczna = szablinei.czyElektroniczna;
-                faktura.wydruk = szablinei.wydruk;
+                TypFaktury szablonIWydruk = zwrocSzabloniWydrukDlaFaktury(faktura.kntNumer, faktura.gidtyp, faktura.koncowa, faktura.korekta, duplikat);
+                if (szablonIWydruk == null) return null;
+                faktura.szablon = szablonIWydruk.szablon;
+                faktura.czyElektroniczna = szablonIWydruk.czyElektroniczna;
+                faktura.wydruk = szablonIWydruk.wydruk;
                 
 
                 if (czyFakturaWyslanaZTowarem(faktura.trngid))
@@ -2544,9 +2543,7 @@ namespace MelroRel
             using (SqlConnection connection = new SqlConnection(connectionString))
             {
                 connection.Open();
-                string sql = "";
-
-                sql = @"SELECT DATEADD(day, UPN_DataUp, convert(date, '1800-12-28',120)) as TrN_Data2, 
+                string sql = @"SELECT DATEADD(day, UPN_DataUp, convert(date, '1800-12-28',120)) as TrN_Data2, 
                                     cdn.NumerDokumentu(upn_gidtyp, 0, 0, UPN_Numer, upn_rok, UPN_Seria, 0) as dok, 
                                     Knt_Akronim, 
                                     Knt_Nazwa1, 
@@ -2595,11 +2592,11 @@ namespace MelroRel
                 faktura.kntNIP = dr["knt_nip"].ToString();
                 faktura.kntEmail = sprawdzMail(faktura.trngid, faktura.kntNumer, faktura.gidtyp);
                 faktura.korekta = 0; // noty i upomnienia nie są fakturami korygującymi (trngid to UpN_GIDNumer)
-                TypFaktury szablinei = zwrocSzabloniWydrukDlaFaktury(faktura.kntNumer, faktura.gidtyp, faktura.koncowa, faktura.korekta, false);
-                if (szablinei == null) return null;
-                faktura.szablon = szablinei.szablon;
-                faktura.czyElektroniczna = szablinei.czyElektroniczna;
-                faktura.wydruk = szablinei.wydruk;
+                TypFaktury szablonIWydruk = zwrocSzabloniWydrukDlaFaktury(faktura.kntNumer, faktura.gidtyp, faktura.koncowa, faktura.korekta, false);
+                if (szablonIWydruk == null) return null;
+                faktura.szablon = szablonIWydruk.szablon;
+                faktura.czyElektroniczna = szablonIWydruk.czyElektroniczna;
+                faktura.wydruk = szablonIWydruk.wydruk;
 
 
                 if (czyFakturaWyslanaZTowarem(faktura.trngid))
