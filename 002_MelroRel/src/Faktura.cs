@@ -189,9 +189,7 @@ namespace MelroRel
             sb.Append("</Pozycje>");
             sb.Append("</Faktura>");
            
-            string xml = sb.ToString();
-            
-            return xml;
+            return sb.ToString();
         }
 
 		/// <summary>
@@ -208,8 +206,8 @@ namespace MelroRel
 			{
 				// The invoice PDF is expected at "faktury\<trngid>.pdf" under the application
 				// path. ReadAllBytes throws if it is missing.
-				byte[] bytes22 = File.ReadAllBytes(Ustawienia.appPath + "faktury\\" + trngid + ".pdf");
-				xmlZanDoWysylki_PDF = Convert.ToBase64String(bytes22);
+				byte[] pdfBytes = File.ReadAllBytes(Ustawienia.appPath + "faktury\\" + trngid + ".pdf");
+				xmlZanDoWysylki_PDF = Convert.ToBase64String(pdfBytes);
 			}
 
 			StringBuilder sb2 = new StringBuilder();
@@ -482,8 +480,7 @@ namespace MelroRel
 		   
 			sb2.Append("</Dokument>");
 
-			string xmlDoWysylki = sb2.ToString();
-            return xmlDoWysylki;
+			return sb2.ToString();
         }
 
         /// <summary>
@@ -556,8 +553,7 @@ namespace MelroRel
             sb2.Append("<Zaszyfrowany>" + zaszyfrowana + "</Zaszyfrowany>");
             sb2.Append("</Obraz>");
             sb2.Append("</Dokument>");
-            string xmlDoWysylki = sb2.ToString();
-            return xmlDoWysylki;
+            return sb2.ToString();
         }
 
 	 
