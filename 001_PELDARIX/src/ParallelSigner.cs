@@ -58,11 +58,11 @@ namespace PELDARIX
                     // lands in the WebException branch.
                     client.Timeout = 5000;
                     Trace.Info("timeout {0}", client.Timeout);
-                    string a = client.DirectorySignerLogin(login, password);
-                    Trace.Info("allowed {0}", a);
+                    string allowed = client.DirectorySignerLogin(login, password);
+                    Trace.Info("allowed {0}", allowed);
                     // Any non-empty reply means success; an empty reply is a refused login and
                     // leaves the credentials null, so later calls fail with NotAuthenticated.
-                    if (a.Length > 0)
+                    if (allowed.Length > 0)
                     {
                         gm24login = login;
                         gm24password = password;

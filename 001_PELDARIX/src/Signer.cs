@@ -438,9 +438,9 @@ namespace PELDARIX
                     Trace.Info("client created");
                     client.Timeout = 5000;
                     Trace.Info("timeout {0}", client.Timeout);
-                    string a = client.DirectorySignerLogin(login, password);
-                    Trace.Info("allowed {0}", a);
-                    if (a.Length > 0)
+                    string allowed = client.DirectorySignerLogin(login, password);
+                    Trace.Info("allowed {0}", allowed);
+                    if (allowed.Length > 0)
                     {
                         gm24login = login;
                         gm24password = password;
