@@ -13,13 +13,13 @@ namespace MelroRel
             this.CenterToScreen();
             this.dwid = dwid;
 
-            String faktura = Ustawienia.dwid2numerFaktury(dwid);
+            String numerFaktury = Ustawienia.dwid2numerFaktury(dwid);
             // Any non-empty result from sprawdzCzyDuplikat marks the invoice as a duplicate.
             bool czyDuplikat = Ustawienia.sprawdzCzyDuplikat(dwid).Length>0;
             string trn_gidnumer = Ustawienia.dwid2trngid(dwid);
             Faktura fa = Ustawienia.pobierzDaneOFakturze(trn_gidnumer, czyDuplikat);
 
-            this.lblNumerFaktury.Text = faktura;
+            this.lblNumerFaktury.Text = numerFaktury;
 
             // Only one of the two branches runs; within it, the gidtyp pairs 2033/2037 and
             // 2041/2045 each add their own templates.
@@ -51,15 +51,15 @@ namespace MelroRel
             string szablon = Ustawienia.pobierzSzablonzWysylki(dwid);
             // Stays 0 when the saved template is not in the list, so the first item is
             // preselected; if a name repeats, the last match wins.
-            int licznik = 0;
+            int wybrany = 0;
             for(int i=0;i<cmbSzablony.Items.Count;i++)
             {
                 
                 if (szablon.Equals(cmbSzablony.Items[i].ToString()))
-                    licznik = i;
+                    wybrany = i;
             }
             // A document type with no template above leaves the list empty and nothing selected.
-            if (cmbSzablony.Items.Count > 0) cmbSzablony.SelectedIndex = licznik;
+            if (cmbSzablony.Items.Count > 0) cmbSzablony.SelectedIndex = wybrany;
         }
 
         private void button1_Click(object sender, EventArgs e)
