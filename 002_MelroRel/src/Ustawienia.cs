@@ -123,7 +123,7 @@ namespace MelroRel
                 typAPI = Convert.ToInt16(sprawdzWartoscUstawienia("typ_serwera"));
                 typPodpisu = Convert.ToInt16(sprawdzWartoscUstawienia("typ_podpisu"));
                 typWyrozniania = Convert.ToInt16(sprawdzWartoscUstawienia("typ_wyrozniania"));
-                if (typAPI == 0)
+                if ((APIType)typAPI == APIType.Test)
                 {
                     adresAPI = sprawdzWartoscUstawienia("test");
                 }
